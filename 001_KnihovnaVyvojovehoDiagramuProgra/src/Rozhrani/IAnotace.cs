@@ -1,0 +1,13 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
+{
+	/// <summary>
+	/// Definuje rozhraní anotace (komentáře) bloku.
+	/// </summary>
+	public interface IAnotace: IUrceniPolohy
+	{
+		/// <summary>
+		/// Text of the comment attached to a block.
+		/// </summary>
+		string Text{get;set;}
+	}
+}

@@ -1,0 +1,9 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly.Udalosti
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class KomentarZrusen
+    {
+    }
+}
