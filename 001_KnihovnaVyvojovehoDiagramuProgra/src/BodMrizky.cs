@@ -24,7 +24,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <param name="urceni">Určení, které v rámci mřížky nese</param>
         /// <param name="pozice">Pozice v souřadném systému</param>
         /// <param name="ukotveni">Delegát, pro ukotvení</param>
-        public BodMrizky(object urceni, PointF pozice, Rozhrani.UkotveniCallback ukotveni)
+        public BodMrizky(object urceni, PointF pozice, Rozhrani.UkotveniCallback ukotveni = null)
         {
             // Urceni is set before Pozice so the area computed by the Pozice setter uses the
             // current width.

@@ -2,56 +2,6 @@ using System;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu
 {
-	/// <summary>
-	/// Specifikuje typ tolerance přichytávání
-	/// </summary>
-	[Serializable]
-	enum Prizpusobeni
-	{
-		/// <summary>
-		/// The English and Czech names are aliases of the same five values, so either spelling
-		/// converts the same way.
-		/// </summary>
-		None,
-		Up,
-		Down,
-		Left,
-		Right,
-		Zadny = None,
-		Horni = Up,
-		Dolni = Down,
-		Levy = Left,
-		Pravy = Right
-	}
-
-	/// <summary>
-	/// Specifikuje specifické kotevní body GUI symbolu ve vývojovém diagramu, které slouží pro přichycení a jiné specifikace
-	/// </summary>
-	[Serializable]
-	enum BodyMrizkyPlocha
-	{
-		/// <summary>
-		/// Specifikuje žádný kotevní bod GUI symbolu ve vývojovém diagramu
-		/// </summary>
-		Zadny,
-		/// <summary>
-		/// Specifikuje horní kotevní bod GUI symbolu ve vývojovém diagramu
-		/// </summary>
-		HorniKotva,
-		/// <summary>
-		/// Specifikuje pravý kotevní bod GUI symbolu ve vývojovém diagramu
-		/// </summary>
-		PravaKotva,
-		/// <summary>
-		/// Specifikuje dolní kotevní bod GUI symbolu ve vývojovém diagramu
-		/// </summary>
-		DolniKotva,
-		/// <summary>
-		/// Specifikuje levý kotevní bod GUI symbolu ve vývojovém diagramu
-		/// </summary>
-		LevaKotva
-	}
-
 	[Serializable]
 	static class BodyConverter
 	{

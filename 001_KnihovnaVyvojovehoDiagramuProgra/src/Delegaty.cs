@@ -1,5 +1,4 @@
 using System.Drawing;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu
 {

@@ -105,7 +105,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// The gap is added once for each item on both axes. Three items 10x20 laid out Svisle with
         /// gap 5 give height 75 and width 30, because the width also grows by 5 per item.
         /// </summary>
-        public static Size VypocitejObsazenyProstor(IEnumerable<Size> oblasti, Rozlozeni rozlozeni, int mezera)
+        public static Size VypocitejObsazenyProstor(IEnumerable<Size> oblasti, Rozlozeni rozlozeni, int mezera = 0)
         {
             Size size = new Size();
             switch (rozlozeni)
@@ -135,7 +135,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// Svisle treats each inner list as a row laid out Vodorovne, Vodorovne treats each one as
         /// a column laid out Svisle; the results are then joined with no further gap.
         /// </summary>
-        public static Size VypocitejObsazenyProstor(IEnumerable<IEnumerable<Size>> oblasti, Rozlozeni rozlozeni, int mezera)
+        public static Size VypocitejObsazenyProstor(IEnumerable<IEnumerable<Size>> oblasti, Rozlozeni rozlozeni, int mezera = 0)
         {
             List<Size> sizes = new List<Size>();
             switch (rozlozeni)

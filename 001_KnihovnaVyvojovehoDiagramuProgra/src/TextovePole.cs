@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
-using Norma;
 using System.Drawing.Drawing2D;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu

@@ -1,16 +1,11 @@
 using KnihovnaVyvojovehoDiagramuProgramu;
-using KnihovnaVyvojovehoDiagramuProgramu.Prvky;
-using KnihovnaVyvojovehoDiagramuProgramu.Prvky.Vstupy;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using VyvojovyDiagramProgramu.Prikazy;
-using KnihovnaVyvojovehoDiagramuProgramu.Miscellaneous;
 using System;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using KnihovnaVyvojovehoDiagramuProgramu.MultiThreading.Implementations;
-using KnihovnaVyvojovehoDiagramuProgramu.MultiThreading.Interfaces;
 
 namespace VyvojovyDiagramProgramu
 {
@@ -34,7 +29,7 @@ namespace VyvojovyDiagramProgramu
             AutoScroll = true;
             // Read only for its side effect of touching the connection manager; the value is not
             // used here.
-            int imp_mezera = VyvojovyDiagram.ManazerSpojovani.ImpMezera;
+            int imp_mezera = KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram.ManazerSpojovani.ImpMezera;
             HorizontalScroll.Enabled = true;
             VerticalScroll.Enabled = true;
             BackColor = panel_v_d.BackColor;

@@ -3,7 +3,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 	/// <summary>
 	/// Definuje rozhraní anotace (komentáře) bloku.
 	/// </summary>
-	public interface IAnotace: IUrceniPolohy
+	public interface IAnotace: IUrceniPolohy, ISymbol
 	{
 		/// <summary>
 		/// Text of the comment attached to a block.

@@ -1,5 +1,4 @@
 using System.Drawing.Drawing2D;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Posluchace;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 

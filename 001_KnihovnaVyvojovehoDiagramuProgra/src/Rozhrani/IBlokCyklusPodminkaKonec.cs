@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Posluchace;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;

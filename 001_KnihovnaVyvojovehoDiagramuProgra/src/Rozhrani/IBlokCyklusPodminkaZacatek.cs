@@ -1,4 +1,3 @@
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Posluchace;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 

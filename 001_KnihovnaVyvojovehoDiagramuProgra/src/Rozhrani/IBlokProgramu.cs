@@ -1,7 +1,5 @@
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
-using CB = KnihovnaVyvojovehoDiagramuProgramu.Konstanty.CelyBlok;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 {

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Posluchace;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Posluchace;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 

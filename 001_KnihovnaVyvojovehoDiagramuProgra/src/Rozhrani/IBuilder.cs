@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
@@ -18,14 +17,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 		/// <param name="prvek">Prvek bloku programu.</param>
 		/// <param name="pozice">Pozice bloku primitivniho.</param>
 		/// <returns>Primitivní blok</returns>
-		IPrimitivniBlok Pridat(Symboly prvek, Point pozice);
+		IPrimitivniBlok Pridat(Norma.Symboly prvek, Point pozice);
 		/// <summary>
 		/// Přidá primitivní blok na specifikovaný spoj.
 		/// </summary>
 		/// <param name="prvek">Prvek bloku programu.</param>
 		/// <param name="spoj">Spoj.</param>
 		/// <returns>Primitivní blok</returns>
-		IPrimitivniBlok Pridat(Symboly prvek, ISpoj spoj);
+		IPrimitivniBlok Pridat(Norma.Symboly prvek, ISpoj spoj);
 		/// <summary>
 		/// Přidá blok struktury diagramu na určitou pozici.
 		/// </summary>
@@ -122,7 +121,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 		/// </summary>
 		/// <param name="prvek">Prvek pro umístění bloku.</param>
 		/// <param name="pozice">Pozice pro primitivní blok.</param>
-		Rectangle Prostor(Symboly prvek, Point pozice);
+		Rectangle Prostor(Norma.Symboly prvek, Point pozice);
 		/// <summary>
 		/// Vrací spoje diagramu.
 		/// </summary>

@@ -1,5 +1,4 @@
 using System;
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using PomucneTridy;
 using System.Linq;
 using System.Collections.Generic;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
-using KnihovnaVyvojovehoDiagramuProgramu.Symboly.Propojeni;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 {

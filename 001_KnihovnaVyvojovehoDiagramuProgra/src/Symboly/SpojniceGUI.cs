@@ -1,4 +1,3 @@
-using KnihovnaVyvojovehoDiagramuProgramu.Extensions;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using VyvojovyDiagramGUI;
+using static KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagramGUI;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using System.Runtime.Serialization;
 

@@ -219,6 +219,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             return prevodnik.PrevedCyklusPodminkaNaZacatku(((IRozhodovani)blokRozhodovani.Symbol).Text, posloupnost.Zpracuj(prevodnik));
         }
 
+        public override IBlok NajdiBlokObsahujici(ISymbol symbol)
+        {
+            if (blokRozhodovani.Symbol == symbol) return this;
+            else return posloupnost.NajdiBlokObsahujici(symbol);
+        }
+
         public override IEnumerable<IBlok> MeBlokyVPoradiVlozeni
         {
             get { return new List<IBlok>() { posloupnost, blokRozhodovani }; }

@@ -1,4 +1,3 @@
-using KnihovnaVyvojovehoDiagramuProgramu.Norma;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using System;
 using System.Collections.Generic;
@@ -40,7 +39,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             // The preparation block and the sequence must both exist before konstrukce and
             // konstrukceHranic run, because both read them.
-            this.blokPripravy = (PrimitivniBlok)VyvojovyDiagramGUI.TovarnaStruktury.VytvorPrimitivniBlok(VyvojovyDiagramGUI.TovarnaSymboly.Vytvor(Symboly.Priprava));
+            this.blokPripravy = (PrimitivniBlok)VyvojovyDiagramGUI.TovarnaStruktury.VytvorPrimitivniBlok(VyvojovyDiagramGUI.TovarnaSymboly.Vytvor(Norma.Symboly.Priprava));
 			this.posloupnost = (BlokPosloupnosti)VyvojovyDiagramGUI.TovarnaStruktury.VytvorBlokPosloupnosti();
 
 			// Both children point back to this block so that changes inside them can reach the
@@ -209,6 +208,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 			// The text of the preparation symbol and the fixed string ".." are passed together
 			// with the converted body of the sequence.
 			return prevodnik.PrevedCyklusZnamyPocetOpakovani(((IPriprava)this.blokPripravy.Symbol).Text, ".." , posloupnost.Zpracuj(prevodnik));
+        }
+
+        public override IBlok NajdiBlokObsahujici(ISymbol symbol)
+        {
+            if (blokPripravy.Symbol == symbol) return this;
+            else return posloupnost.NajdiBlokObsahujici(symbol);
         }
 
         public override IEnumerable<IBlok> MeBlokyVPoradiVlozeni

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using VyvojovyDiagramGUI;
+using static KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagramGUI;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
-using Norma;
 using System.Runtime.Serialization;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram

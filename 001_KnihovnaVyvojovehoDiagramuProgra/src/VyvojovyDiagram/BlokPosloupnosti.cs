@@ -524,7 +524,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             // An empty sequence uses the top point of its own area; otherwise the input is the
             // first block's input.
-            if (bloky.Count == 0) return Point.Add(Mrizka.HorniBod(this.Oblast), new Size(0, 0));
+            if (bloky.Count == 0) return Point.Add(KnihovnaVyvojovehoDiagramuProgramu.Mrizka.HorniBod(this.Oblast), new Size(0, 0));
             else return bloky[0].Vstup;
         }
 
@@ -532,7 +532,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             // An empty sequence uses the bottom point of its own area; otherwise the output is the
             // last block's output.
-            if (bloky.Count == 0) return Point.Add(Mrizka.DolniBod(this.Oblast), new Size(0, 0));
+            if (bloky.Count == 0) return Point.Add(KnihovnaVyvojovehoDiagramuProgramu.Mrizka.DolniBod(this.Oblast), new Size(0, 0));
             else return bloky[bloky.Count - 1].Vystup;
         }
 

@@ -4,11 +4,10 @@ using System.Linq;
 using System.Drawing;
 using System.Runtime.Serialization;
 
-using VyvojovyDiagramGUI;
+using static KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagramGUI;
 
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
-using Norma;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 {
@@ -68,7 +67,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             konstrukceHranic();
             // Left branch is shifted so its right edge sits one gap left of the decision's left
             // point, and its top one gap below the decision's bottom.
-            LevaPosloupnost.ZmenitPozici(blokRozhodovani.Levy.X - LevaPosloupnost.Oblast.Right - ManazerSpojovani.ImpMezera ,blokRozhodovani.Oblast.Bottom - LevaPosloupnost.Oblast.Top  + VyvojovyDiagram.ManazerSpojovani.ImpMezera);
+            LevaPosloupnost.ZmenitPozici(blokRozhodovani.Levy.X - LevaPosloupnost.Oblast.Right - ManazerSpojovani.ImpMezera ,blokRozhodovani.Oblast.Bottom - LevaPosloupnost.Oblast.Top  + ManazerSpojovani.ImpMezera);
             // Mirror of the left branch: its left edge sits one gap right of the decision's right
             // point.
             PravaPosloupnost.ZmenitPozici(blokRozhodovani.Pravy.X - PravaPosloupnost.Oblast.Left  + ManazerSpojovani.ImpMezera, blokRozhodovani.Oblast.Bottom - PravaPosloupnost.Oblast.Top + ManazerSpojovani.ImpMezera);

@@ -303,6 +303,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             }
         }
 
+        public override IBlok NajdiBlokObsahujici(ISymbol symbol)
+        {
+            if (blokRozhodovani.Symbol == symbol) return this;
+            foreach (IBlokPosloupnost posloupnost in posloupnosti)
+            {
+                IBlok blok = posloupnost.NajdiBlokObsahujici(symbol);
+                if (blok != null) return blok;
+            }
+            return null;
+        }
+
         public override IEnumerable<IBlok> MeBlokyVPoradiVlozeni
         {
             get

@@ -1,0 +1,9 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
+{
+	/// <summary>
+	/// Definuje rozhraní kontextu připojení.
+	/// </summary>
+	public interface IKontext
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
+{
+	/// <summary>
+	/// Definuje rozhraní symbolu spojky.
+	/// </summary>
+	public interface ISpojka : ISymbolPlocha
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
+{
+	/// <summary>
+	/// Definuje rozhraní továrny symbolů vývojového diagramu.
+	/// </summary>
+	public interface ITovarnaSymboly
+	{
+	}
+}

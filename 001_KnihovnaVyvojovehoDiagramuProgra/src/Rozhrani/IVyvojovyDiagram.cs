@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
+
+namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
+{
+	/// <summary>
+	/// Definuje rozhraní vývojového diagramu.
+	/// </summary>
+	public interface IVyvojovyDiagram : IBuilder, IKresleny
+	{
+		int PocetAktivnich { get; }
+		IEnumerable<ISymbol> Aktivni { get; }
+		/// <summary>
+		/// Velikost diagramu; její změnu hlásí událost ZmenaVelikosti.
+		/// </summary>
+		Size RozmerDiagramu { get; }
+		Point Pozice { get; set; }
+		event ZmenaVelikostiEventHandler ZmenaVelikosti;
+		event EventHandler<EditaceDiagramuEventArgs> EditaceDiagramu;
+	}
+}

@@ -1,0 +1,7 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Udalosti
+{
+	/// <summary>
+	/// Definuje delegáta události NahrazeniSymbolu.
+	/// </summary>
+	public delegate void NahrazeniSymboluEventHandler(object sender, NahrazeniSymboluEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.Udalosti
+{
+	/// <summary>
+	/// Definuje delegáta události PridaniSymbolu.
+	/// </summary>
+	public delegate void PridaniSymboluEventHandler(object sender, PridaniSymboluEventArgs e);
+}

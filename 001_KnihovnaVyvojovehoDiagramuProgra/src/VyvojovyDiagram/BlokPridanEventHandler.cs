@@ -1,0 +1,7 @@
+namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
+{
+	/// <summary>
+	/// Definuje delegáta přidání bloku.
+	/// </summary>
+	public delegate void BlokPridanEventHandler(object sender, BlokPridanEventArgs e);
+}
