@@ -6,13 +6,29 @@ using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 namespace KnihovnaVyvojovehoDiagramuProgramu
 {
     /// <summary>
-    /// Plátno, které vykresluje jeden vývojový diagram v daném měřítku.
+    /// Plátno, které vykresluje jeden vývojový diagram v daném měřítku a předává mu práci myší,
+    /// klávesnicí a přetahování z palety.
     /// </summary>
     public class PanelVyvojovehoDiagramu : UserControl
     {
         private IVyvojovyDiagram vyvojovyDiagram;
         private float zoomFaktor = 1.0f;
         private UmistovaciMrizka umistovaciMrizka;
+
+        /// <summary>
+        /// Blok naposledy vybraný kliknutím; s ním pracuje klávesa Delete a jeho úchyty se kreslí.
+        /// </summary>
+        private IBlok vybranyBlok;
+
+        /// <summary>
+        /// Manipulátor bloku, který je právě tažen myší, jinak null.
+        /// </summary>
+        private IManipulator manipulator;
+
+        /// <summary>
+        /// Příznak, že se myší táhne obdélník výběru.
+        /// </summary>
+        private bool vybirani;
 
         /// <summary>
         /// Okraj v pixelech, o který je plátno větší než diagram.
@@ -24,6 +40,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             this.vyvojovyDiagram = vyvojovyDiagram;
             DoubleBuffered = true;
             BackColor = Color.White;
+            AllowDrop = true;
             umistovaciMrizka = new UmistovaciMrizka(this);
             umistovaciMrizka.VzdalenostBoduMrizky = 5;
             vyvojovyDiagram.ZmenaVelikosti += (sender, e) => aktualizujVelikost();
@@ -79,6 +96,204 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 Math.Max(MinimumSize.Height, (int)(diagram.Height * zoomFaktor)));
         }
 
+        /// <summary>
+        /// Provede úpravu diagramu; chybu, kterou knihovna ohlásí, ukáže uživateli.
+        /// </summary>
+        private void proved(Action uprava)
+        {
+            try
+            {
+                uprava();
+            }
+            catch (Exception ex) when (ex is ArgumentException || ex is NotSupportedException || ex is InvalidOperationException)
+            {
+                Hlaseni.Chyba(ex.Message);
+            }
+            aktualizujVelikost();
+            Invalidate();
+        }
+
+        #region Přetahování z palety
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            e.Effect = e.Data.GetDataPresent(typeof(Norma.Symboly)) || e.Data.GetDataPresent(typeof(StrukturyDiagramu))
+                ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            Point bod = PrepocitatPodleMeritka(PointToClient(new Point(e.X, e.Y)));
+            if (e.Data.GetDataPresent(typeof(Norma.Symboly)))
+                proved(() => vlozSymbol((Norma.Symboly)e.Data.GetData(typeof(Norma.Symboly)), bod));
+            else if (e.Data.GetDataPresent(typeof(StrukturyDiagramu)))
+                proved(() => vlozStrukturu((StrukturyDiagramu)e.Data.GetData(typeof(StrukturyDiagramu)), bod));
+        }
+
+        /// <summary>
+        /// Vloží symbol na nejbližší spoj, jinak do prázdné posloupnosti pod bodem; anotaci připojí
+        /// jako komentář k bloku pod bodem.
+        /// </summary>
+        private void vlozSymbol(Norma.Symboly symbol, Point bod)
+        {
+            if (symbol == Norma.Symboly.Anotace)
+            {
+                IBlok blok = vyvojovyDiagram.VyberBlokNaPozici(bod);
+                if (blok == null) throw new ArgumentException("Komentář lze připojit jen k bloku.");
+                vyvojovyDiagram.PridatKomentar(blok);
+                return;
+            }
+            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, vyvojovyDiagram.Prostor(symbol, bod));
+            if (spoj != null) vyvojovyDiagram.Pridat(symbol, spoj);
+            else vyvojovyDiagram.Pridat(symbol, bod);
+        }
+
+        private void vlozStrukturu(StrukturyDiagramu struktura, Point bod)
+        {
+            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, vyvojovyDiagram.Prostor(struktura, bod));
+            if (spoj != null) vyvojovyDiagram.Pridat(struktura, spoj);
+            else vyvojovyDiagram.Pridat(struktura, bod);
+        }
+
+        #endregion
+
+        #region Myš a klávesnice
+
+        /// <summary>
+        /// Převede událost myši na souřadnice diagramu.
+        /// </summary>
+        private MouseEventArgs podleMeritka(MouseEventArgs e)
+        {
+            Point bod = PrepocitatPodleMeritka(e.Location);
+            return new MouseEventArgs(e.Button, e.Clicks, bod.X, bod.Y, e.Delta);
+        }
+
+        /// <summary>
+        /// Blok pod bodem; úchyty vybraného bloku mají přednost, aby šlo měnit jeho velikost.
+        /// </summary>
+        private IBlok blokPodBodem(Point bod)
+        {
+            if (vybranyBlok != null && vybranyBlok.Mrizka != null && vybranyBlok.Mrizka.Nejblizsi(bod, x => x.JeBodUvnitr(bod)) != null)
+                return vybranyBlok;
+            return vyvojovyDiagram.VyberBlokNaPozici(bod);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            Select();
+            MouseEventArgs m = podleMeritka(e);
+            IBlok blok = blokPodBodem(m.Location);
+            if (e.Button == MouseButtons.Right)
+            {
+                ukazMenu(blok, e.Location);
+                return;
+            }
+            if (e.Button != MouseButtons.Left) return;
+            if (blok == null || blok is IBlokProgramu)
+            {
+                vybranyBlok = null;
+                vybirani = true;
+                vyvojovyDiagram.UkoncitVyber(false);
+                vyvojovyDiagram.Vyber.Pocatek = m.Location;
+                vyvojovyDiagram.Vyber.Aktualizovat(m.Location);
+            }
+            else
+            {
+                vybranyBlok = blok;
+                VyvojovyDiagram.Blok b = blok as VyvojovyDiagram.Blok;
+                if (b != null) b.UmistovaciMrizka = umistovaciMrizka;
+                manipulator = blok.VytvorManipulator();
+                proved(() => manipulator.OnMouseDown(m));
+            }
+            Invalidate();
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            MouseEventArgs m = podleMeritka(e);
+            if (manipulator != null)
+            {
+                manipulator.OnMouseMove(m);
+                Invalidate();
+            }
+            else if (vybirani)
+            {
+                vyvojovyDiagram.AktualizovatVyber(m.Location);
+                Invalidate();
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            MouseEventArgs m = podleMeritka(e);
+            if (manipulator != null)
+            {
+                IManipulator tazeny = manipulator;
+                manipulator = null;
+                proved(() => tazeny.OnMouseUp(m));
+            }
+            else if (vybirani)
+            {
+                vybirani = false;
+                vyvojovyDiagram.AktualizovatVyber(m.Location);
+                vyvojovyDiagram.UkoncitVyber(true);
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Dvojklik na symbol nebo komentář otevře dialog pro zadání jeho textu.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            IPrimitivniBlok blok = vyvojovyDiagram.VyberBlokNaPozici(PrepocitatPodleMeritka(e.Location)) as IPrimitivniBlok;
+            if (blok == null) return;
+            ITextove textove = blok.Symbol as ITextove;
+            IAnotace anotace = blok.Symbol as IAnotace;
+            if (textove == null && anotace == null) return;
+            using (FormTextSymbolu form = new FormTextSymbolu())
+            {
+                form.TextSymbolu = textove != null ? textove.Text : anotace.Text;
+                if (form.ShowDialog(this) != DialogResult.OK) return;
+                if (textove != null) textove.Text = form.TextSymbolu;
+                else anotace.Text = form.TextSymbolu;
+            }
+            Invalidate();
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Delete && vybranyBlok != null)
+            {
+                IBlok blok = vybranyBlok;
+                proved(() => { vyvojovyDiagram.OdstranBlok(blok); vybranyBlok = null; });
+            }
+        }
+
+        /// <summary>
+        /// Ukáže kontextové menu bloku, u primitivního bloku menu jeho symbolu.
+        /// </summary>
+        private void ukazMenu(IBlok blok, Point bod)
+        {
+            if (blok == null) return;
+            ContextMenuStrip menu = new ContextMenuStrip();
+            IPrimitivniBlok primitivni = blok as IPrimitivniBlok;
+            if (primitivni != null) primitivni.Symbol.NaplnMenu(menu);
+            else blok.NaplnMenu(menu);
+            if (menu.Items.Count == 0) return;
+            menu.ItemClicked += (sender, e) => BeginInvoke((Action)(() => { aktualizujVelikost(); Invalidate(); }));
+            menu.Show(this, bod);
+        }
+
+        #endregion
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -90,6 +305,18 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             stav = grfx.Save();
             grfx.ScaleTransform(zoomFaktor, zoomFaktor);
             vyvojovyDiagram.Kresli(grfx, Pens.Black, Brushes.Black);
+            using (Pen pero = new Pen(Color.Blue) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+            {
+                foreach (ISymbol symbol in vyvojovyDiagram.Aktivni)
+                    grfx.DrawRectangle(pero, symbol.Oblast);
+                if (vybirani)
+                    vyvojovyDiagram.Vyber.Kresli(grfx, pero, null);
+            }
+            if (vybranyBlok != null && vybranyBlok.Mrizka != null)
+                vybranyBlok.Mrizka.Kresli(grfx, Pens.Black, Brushes.White);
+            grfx.Restore(stav);
+            stav = grfx.Save();
+            umistovaciMrizka.ObnovPravitka(grfx);
             grfx.Restore(stav);
         }
     }

@@ -422,10 +422,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // One array is reused for every segment; protina overwrites it while clipping, which
             // is why both points are reassigned on every iteration.
             Point[] usecka = new Point[2];
-            // The loop stops at PocetBodu - 2, so the last segment, the one that ends at
-            // KoncovyBod, is never tested; with only two points nothing is tested and the result
-            // is false.
-            for (int i = 0; i < PocetBodu - 2; i++)
+            // Every segment is tested, the last one, which ends at KoncovyBod, included.
+            for (int i = 0; i < PocetBodu - 1; i++)
             {
                 // Points are rounded to whole pixels before testing, so a segment that only grazes
                 // the rectangle by less than half a pixel may be reported either way.
@@ -445,8 +443,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public int VzdalenostOdBodu(Point p)
         {
             // The value returned by Matika.Vzdalenost is used both as the divisor and as the
-            // multiplier; the whole expression uses integer arithmetic, so each division truncates
-            // toward zero.
+            // multiplier; the division is done in floating point, so it does not truncate to zero.
             int sqrLength = Matika.Vzdalenost(this.Konec, this.Pocatek);
             // A zero value is returned as 0, which also avoids a division by zero when the two
             // ends coincide.
@@ -455,8 +452,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 // The numerator is the 2D cross product of (Konec - Pocatek) and (p - Pocatek),
                 // the signed doubled area of the triangle. Example: Pocatek (0,0), Konec (10,0), p
                 // (3,4) gives 10*4 - 0*3 = 40.
-                int a = ((this.Konec.X - this.Pocatek.X) * (p.Y - this.Pocatek.Y) - (this.Konec.Y - this.Pocatek.Y) * (p.X - this.Pocatek.X)) / (sqrLength * sqrLength);
-                return Math.Abs(a * sqrLength);
+                double a = ((this.Konec.X - this.Pocatek.X) * (p.Y - this.Pocatek.Y) - (this.Konec.Y - this.Pocatek.Y) * (p.X - this.Pocatek.X)) / (double)(sqrLength * sqrLength);
+                return (int)Math.Round(Math.Abs(a * sqrLength));
             }
             else
                 return 0;

@@ -19,5 +19,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 		Point Pozice { get; set; }
 		event ZmenaVelikostiEventHandler ZmenaVelikosti;
 		event EventHandler<EditaceDiagramuEventArgs> EditaceDiagramu;
+		/// <summary>
+		/// Obdélník výběru symbolů; jeho Pocatek se nastaví při začátku výběru.
+		/// </summary>
+		PohyblivyRectangleClass Vyber { get; }
+		void AktualizovatVyber(Point location);
+		void UkoncitVyber(bool vymazat);
 	}
 }
