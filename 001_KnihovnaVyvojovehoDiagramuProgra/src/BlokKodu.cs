@@ -78,6 +78,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             list.Add(blok);
         }
 
+        /// <summary>
+        /// Odebere středník na konci posledního řádku, i když leží ve vnořeném bloku.
+        /// </summary>
+        public void OdebratStrednikNaKonci()
+        {
+            object posledni = list[list.Count - 1];
+            if (posledni is BlokKodu) ((BlokKodu)posledni).OdebratStrednikNaKonci();
+            else list[list.Count - 1] = ((string)posledni).Remove(((string)posledni).LastIndexOf(';'), 1);
+        }
+
         private string vytvoritKod()
         {
             StringBuilder sb = new StringBuilder();

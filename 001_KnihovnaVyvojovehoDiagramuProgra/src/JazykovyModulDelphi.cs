@@ -13,8 +13,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // The condition text is inserted verbatim, so it must already be a valid Pascal
             // expression.
             blok.PridatRadek(string.Format("if {0} then", podminka));
+            // Pascal forbids a semicolon before else, so the then-part's last one is dropped.
+            ((BlokKodu)teloLevaCast).OdebratStrednikNaKonci();
             blok.VlozitBlokKodu(teloLevaCast);
-            // No semicolon is emitted before else, because Pascal forbids one there.
             blok.PridatRadek("else");
             blok.VlozitBlokKodu(teloPravaCast);
 
