@@ -23,13 +23,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             get
             {
-                // The preparation symbol is cast to IRozhodovani here, while Zpracuj casts the
-                // same symbol to IPriprava.
-                return ((IRozhodovani)blokPripravy.Symbol).Text;
+                return ((IPriprava)blokPripravy.Symbol).Text;
             }
             set
             {
-                ((IRozhodovani)blokPripravy.Symbol).Text = value;
+                ((IPriprava)blokPripravy.Symbol).Text = value;
             }
         }
 
