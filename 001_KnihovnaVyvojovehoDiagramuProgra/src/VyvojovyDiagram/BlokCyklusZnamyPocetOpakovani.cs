@@ -203,9 +203,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
 		public override IBlokKodu Zpracuj(IPrevadeni prevodnik)
         {
-			// The text of the preparation symbol and the fixed string ".." are passed together
-			// with the converted body of the sequence.
-			return prevodnik.PrevedCyklusZnamyPocetOpakovani(((IPriprava)this.blokPripravy.Symbol).Text, ".." , posloupnost.Zpracuj(prevodnik));
+			// The preparation text is the range of the loop, e.g. "1..10"; its two bounds are
+			// passed with the converted body of the sequence.
+			string[] meze = Text.Split(new[] { ".." }, StringSplitOptions.None);
+			return prevodnik.PrevedCyklusZnamyPocetOpakovani(meze.First(), meze.Last(), posloupnost.Zpracuj(prevodnik));
         }
 
         public override IBlok NajdiBlokObsahujici(ISymbol symbol)
