@@ -99,7 +99,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
                 bloky.Add(item.Zpracuj(prevodnik));
             }
 
-            return prevodnik.PrevedBlokPosloupnosti(bloky);
+            return prevodnik.PrevedProgram(bloky);
         }
 
         protected BlokProgramu(SerializationInfo info, StreamingContext context) : base(info, context) { }
