@@ -102,7 +102,18 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             return prevodnik.PrevedProgram(bloky);
         }
 
-        protected BlokProgramu(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        protected BlokProgramu(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            Start = (IPrimitivniBlok)info.GetValue("start", typeof(IPrimitivniBlok));
+            Konec = (IPrimitivniBlok)info.GetValue("konec", typeof(IPrimitivniBlok));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("start", Start);
+            info.AddValue("konec", Konec);
+        }
 
         /// <summary>
         /// Built fresh on each read: this block's own connections followed by those of each inner
