@@ -11,14 +11,16 @@ namespace VyvojovyDiagramProgramu.Testy
         /// <summary>
         /// Kód bez odsazení a konců řádků, slova oddělená jednou mezerou.
         /// </summary>
-        static string Kod(IVyvojovyDiagram diagram)
+        internal static string Kod(IVyvojovyDiagram diagram)
         {
             return string.Join(" ", diagram.Kod.Kod.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        static void Prikaz(IVyvojovyDiagram diagram, ISpoj spoj, string text)
+        internal static IPrimitivniBlok Prikaz(IVyvojovyDiagram diagram, ISpoj spoj, string text)
         {
-            ((ITextove)diagram.Pridat(Norma.Symboly.Zpracovani, spoj).Symbol).Text = text;
+            IPrimitivniBlok blok = diagram.Pridat(Norma.Symboly.Zpracovani, spoj);
+            ((ITextove)blok.Symbol).Text = text;
+            return blok;
         }
 
         static ISpoj Spoj(IBlok blok, int index)
