@@ -126,10 +126,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             if(zasobnikZpet.Count < x) throw new Exception();
             SlozenyPrikaz tmp = new SlozenyPrikaz();
 
-            for (int i = 0; i < x; i++)
+            foreach (IPrikazHistorie prikaz in zasobnikZpet.Take(x).Reverse().ToArray())
             {
-                // Popped from the top, so the compound command receives the newest first.
-                tmp.Pridat(zasobnikZpet.Pop());
+                // The newest x are popped and added oldest first, so undo runs newest first and redo
+                // in the original order.
+                zasobnikZpet.Pop();
+                tmp.Pridat(prikaz);
             }
             // Goes through Pridat, so redo is cleared and the added event is raised.
             Pridat(tmp);
