@@ -43,8 +43,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void Pridat(IPrikazHistorie prikaz)
         {
             
-            // At the limit the whole undo stack is dropped, not just its oldest entry.
-            if (zasobnikZpet.Count == MaxPocet) zasobnikZpet.Clear();
+            // At the limit the oldest entry is dropped, so at most MaxPocet commands stay.
+            if (zasobnikZpet.Count >= MaxPocet) zasobnikZpet = new Stack<IPrikazHistorie>(zasobnikZpet.Take(MaxPocet - 1).Reverse());
             zasobnikZpet.Push(prikaz);
             // A new command makes the redo stack invalid, so it is emptied.
             zasobnikVpred.Clear();
@@ -126,10 +126,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             if(zasobnikZpet.Count < x) throw new Exception();
             SlozenyPrikaz tmp = new SlozenyPrikaz();
 
-            for (int i = 0; i < x; i++)
+            foreach (IPrikazHistorie prikaz in zasobnikZpet.Take(x).Reverse().ToArray())
             {
-                // Popped from the top, so the compound command receives the newest first.
-                tmp.Pridat(zasobnikZpet.Pop());
+                // The newest x are popped and added oldest first, so undo runs newest first and redo
+                // in the original order.
+                zasobnikZpet.Pop();
+                tmp.Pridat(prikaz);
             }
             // Goes through Pridat, so redo is cleared and the added event is raised.
             Pridat(tmp);
