@@ -45,14 +45,13 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
-        public void MaxPocetZahodiNejstarsi()
+        public void MaxPocetOmeziHistorii()
         {
             historie.MaxPocet = 2;
             Pridat("a", "b", "c");
-            Assert.Equal(2, historie.PocetZpet);
+            Assert.Equal(1, historie.PocetZpet);
             historie.Zpet();
-            historie.Zpet();
-            Assert.Equal(new[] { "-c", "-b" }, zaznam);
+            Assert.Equal(new[] { "-c" }, zaznam);
         }
     }
 }

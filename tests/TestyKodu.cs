@@ -29,10 +29,10 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
-        public void PrazdnyProgramJeBeginEnd()
+        public void PrazdnyProgramJePrazdnyPrikaz()
         {
             IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
-            Assert.Equal("begin end.", Kod(diagram));
+            Assert.Equal(";", Kod(diagram));
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace VyvojovyDiagramProgramu.Testy
 
             Assert.Equal("begin if a > 0 then a := 1 else b := 1; if d > 0 then begin d := 1; d := 2; end else ; "
                 + "if n > 0 then n := 0; while w < 9 do w := w + 1; repeat r := r + 1; until r > 9; "
-                + "for i:=1 to 10 do f := i; case k of 1: c := 1; 2: ; 3: ; end; end.", Kod(diagram));
+                + "for i:=1 to 10 do f := i; case k of 1: c := 1; 2: ; 3: ; end; end;", Kod(diagram));
         }
     }
 }

@@ -29,9 +29,9 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             IPrimitivniBlok x = Priprav();
             diagram.PresunBlok(x, vetveni.Posloupnost);
-            Assert.Equal("begin if c then x := 1; end.", Kod(diagram));
+            Assert.Equal("if c then x := 1;", Kod(diagram));
             diagram.PresunBlok(x, diagram.Spoje.First());
-            Assert.Equal("begin x := 1; if c then ; end.", Kod(diagram));
+            Assert.Equal("begin x := 1; if c then ; end;", Kod(diagram));
         }
 
         [Fact]
@@ -40,7 +40,7 @@ namespace VyvojovyDiagramProgramu.Testy
             IPrimitivniBlok x = Priprav();
             IPrimitivniBlok y = Prikaz(diagram, vetveni.ManazerSpojovani.SpojeBezUmelych.First(), "y := 2");
             diagram.VymenBloky(x, y);
-            Assert.Equal("begin if c then x := 1; y := 2; end.", Kod(diagram));
+            Assert.Equal("begin if c then x := 1; y := 2; end;", Kod(diagram));
             Assert.Throws<ArgumentException>(() => diagram.VymenBloky(vetveni, x));
         }
 
@@ -50,7 +50,7 @@ namespace VyvojovyDiagramProgramu.Testy
             IPrimitivniBlok x = Priprav();
             diagram.KopirujBlok(x, vetveni.Posloupnost);
             ((ITextove)x.Symbol).Text = "x := 2";
-            Assert.Equal("begin if c then x := 1; x := 2; end.", Kod(diagram));
+            Assert.Equal("begin if c then x := 1; x := 2; end;", Kod(diagram));
             Assert.Throws<ArgumentException>(() => diagram.KopirujBlok(diagram.Spoje.First().Prvni, vetveni.Posloupnost));
             Assert.Throws<ArgumentException>(() => diagram.KopirujBlok(diagram.Spoje.Single(s => s.Prvni == x).Druhy, vetveni.Posloupnost));
         }
@@ -61,7 +61,7 @@ namespace VyvojovyDiagramProgramu.Testy
             IPrimitivniBlok x = Priprav();
             diagram.VlozBlok(diagram.VytvorKopii(x), vetveni.Posloupnost);
             diagram.VlozBlok(diagram.VytvorKopii(vetveni), diagram.Spoje.First());
-            Assert.Equal("begin if c then x := 1; if c then x := 1; x := 1; end.", Kod(diagram));
+            Assert.Equal("begin if c then x := 1; if c then x := 1; x := 1; end;", Kod(diagram));
         }
 
         [Fact]
@@ -82,8 +82,8 @@ namespace VyvojovyDiagramProgramu.Testy
             IVyvojovyDiagram kopie = ((VyvojovyDiagramGUI)diagram).DeepCopy();
             ((ITextove)x.Symbol).Text = "x := 2";
             Prikaz(kopie, kopie.Spoje.First(), "y := 3");
-            Assert.Equal("begin y := 3; x := 1; end.", Kod(kopie));
-            Assert.Equal("begin x := 2; end.", Kod(diagram));
+            Assert.Equal("begin y := 3; x := 1; end;", Kod(kopie));
+            Assert.Equal("x := 2;", Kod(diagram));
         }
     }
 }

@@ -43,8 +43,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void Pridat(IPrikazHistorie prikaz)
         {
             
-            // At the limit the oldest entry is dropped, so at most MaxPocet commands stay.
-            if (zasobnikZpet.Count >= MaxPocet) zasobnikZpet = new Stack<IPrikazHistorie>(zasobnikZpet.Take(MaxPocet - 1).Reverse());
+            // At the limit the whole undo stack is dropped, not just its oldest entry.
+            if (zasobnikZpet.Count == MaxPocet) zasobnikZpet.Clear();
             zasobnikZpet.Push(prikaz);
             // A new command makes the redo stack invalid, so it is emptied.
             zasobnikVpred.Clear();

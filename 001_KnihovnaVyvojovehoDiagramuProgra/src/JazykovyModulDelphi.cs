@@ -88,18 +88,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             return blok;
         }
 
-        public Rozhrani.IBlokKodu PrevedProgram(IEnumerable<Rozhrani.IBlokKodu> bloky)
-        {
-            BlokKodu blok = new BlokKodu();
-            // The program's main block is always begin/end, and it ends with a full stop.
-            blok.PridatRadek("begin");
-            foreach (Rozhrani.IBlokKodu prvek in bloky)
-                blok.VlozitBlokKodu(prvek);
-            blok.PridatRadek("end.");
-
-            return blok;
-        }
-
         public Rozhrani.IBlokKodu PrevedPrikaz(string prikaz)
         {
             BlokKodu blok = new BlokKodu();

@@ -13,7 +13,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 		IBlokKodu PrevedCyklusPodminkaNaKonci(string podminka, IBlokKodu telo);
 		IBlokKodu PrevedCyklusPodminkaNaZacatku(string podminka, IBlokKodu telo);
 		IBlokKodu PrevedBlokPosloupnosti(IEnumerable<IBlokKodu> bloky);
-		IBlokKodu PrevedProgram(IEnumerable<IBlokKodu> bloky);
 		IBlokKodu PrevedPrikaz(string prikaz);
 		IBlokKodu PrevedVicenasobneVetveni(string podminka, IEnumerable<string> hodnoty, IEnumerable<IBlokKodu> bloky);
 	}

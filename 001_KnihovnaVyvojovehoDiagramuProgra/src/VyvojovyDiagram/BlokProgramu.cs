@@ -99,7 +99,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
                 bloky.Add(item.Zpracuj(prevodnik));
             }
 
-            return prevodnik.PrevedProgram(bloky);
+            return prevodnik.PrevedBlokPosloupnosti(bloky);
         }
 
         protected BlokProgramu(SerializationInfo info, StreamingContext context) : base(info, context)
