@@ -14,7 +14,25 @@ namespace VyvojovyDiagramProgramu.Testy
     {
         public FormHlavni Form = new FormHlavni();
 
-        public Platno() { Form.Show(); }
+        /// <summary>
+        /// Texty hlášení, která program ukázal; každé se hned zavře, aby test nečekal na uživatele.
+        /// </summary>
+        public System.Collections.Generic.List<string> Hlaseni = new System.Collections.Generic.List<string>();
+
+        public Platno()
+        {
+            Application.Idle += zavriHlaseni;
+            Form.Show();
+        }
+
+        void zavriHlaseni(object sender, System.EventArgs e)
+        {
+            foreach (Form okno in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.GetType().Name == "MessageBoxForm").ToArray())
+            {
+                Hlaseni.Add((string)okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
+                okno.Close();
+            }
+        }
 
         public PanelVyvojovehoDiagramu Panel { get { return ((DiagramTabPage)Form.Diagramy.SelectedTab).Panel; } }
 
@@ -56,8 +74,42 @@ namespace VyvojovyDiagramProgramu.Testy
 
         public void Klavesa(Keys klavesa) { posli("OnKeyDown", new KeyEventArgs(klavesa)); }
 
+        /// <summary>
+        /// Nastaví, zda jsou drženy klávesy Shift a Ctrl, jak je čte Control.ModifierKeys pod Mono.
+        /// </summary>
+        public static void Drzet(Keys modifikatory)
+        {
+            var ovladac = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            object klavesnice = ovladac.GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var stav = (byte[])klavesnice.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(klavesnice);
+            stav[(int)Keys.ShiftKey] = (modifikatory & Keys.Shift) != 0 ? (byte)0x80 : (byte)0;
+            stav[(int)Keys.ControlKey] = (modifikatory & Keys.Control) != 0 ? (byte)0x80 : (byte)0;
+        }
+
+        /// <summary>
+        /// Provede akci, která otevře modální okno, a to okno obslouží danou akcí.
+        /// </summary>
+        public static void SModalnimOknem(System.Action akce, System.Action<Form> obsluha)
+        {
+            System.EventHandler pri = null;
+            pri = (sender, e) =>
+            {
+                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
+                if (okno == null) return;
+                Application.Idle -= pri;
+                obsluha(okno);
+            };
+            Application.Idle += pri;
+            try { akce(); }
+            finally { Application.Idle -= pri; }
+        }
+
         public ISpoj JedinySpoj { get { return Diagram.Spoje.Single(); } }
 
-        public void Dispose() { Form.Dispose(); }
+        public void Dispose()
+        {
+            Application.Idle -= zavriHlaseni;
+            Form.Dispose();
+        }
     }
 }

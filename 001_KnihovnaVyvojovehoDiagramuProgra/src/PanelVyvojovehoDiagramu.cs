@@ -31,6 +31,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         private bool vybirani;
 
         /// <summary>
+        /// Kontextové menu, které před každým zobrazením naplní blok nebo symbol pod myší.
+        /// </summary>
+        private ContextMenuStrip menu = new ContextMenuStrip();
+
+        /// <summary>
         /// Okraj v pixelech, o který je plátno větší než diagram.
         /// </summary>
         private const int okraj = 50;
@@ -45,6 +50,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             umistovaciMrizka.VzdalenostBoduMrizky = 5;
             vyvojovyDiagram.ZmenaVelikosti += (sender, e) => aktualizujVelikost();
             vyvojovyDiagram.EditaceDiagramu += (sender, e) => { aktualizujVelikost(); Invalidate(); };
+            // Položka menu mění diagram až ve své obsluze, proto se plátno obnoví až po ní.
+            menu.ItemClicked += (sender, e) => BeginInvoke((Action)(() => { aktualizujVelikost(); Invalidate(); }));
             aktualizujVelikost();
         }
 
@@ -283,13 +290,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         private void ukazMenu(IBlok blok, Point bod)
         {
             if (blok == null) return;
-            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Clear();
             IPrimitivniBlok primitivni = blok as IPrimitivniBlok;
             if (primitivni != null) primitivni.Symbol.NaplnMenu(menu);
             else blok.NaplnMenu(menu);
-            if (menu.Items.Count == 0) return;
-            menu.ItemClicked += (sender, e) => BeginInvoke((Action)(() => { aktualizujVelikost(); Invalidate(); }));
-            menu.Show(this, bod);
+            if (menu.Items.Count > 0) menu.Show(this, bod);
         }
 
         #endregion

@@ -987,16 +987,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             IAnotace anotace = tovarnaSymboly.VytvorAnotaci();
             Symboly.AnotaceGUI anotaceGui = (Symboly.AnotaceGUI)anotace;
-            // The annotation is attached to the block first; the comment block is then placed so
-            // it starts at the block's right edge and keeps its own top and size.
+            // The annotation is attached to the block first; the comment block is then moved by
+            // pom, so its bracket stands level with the attachment point, one comment width to the
+            // right of it.
             anotaceGui.Pripoj(anotaceGui.PripojnyBodMrizky, new IBlok[] { blok });
             Point pom = new Point(anotaceGui.Pocatek.X - anotaceGui.Konec.X + anotaceGui.Oblast.Width,
                 anotaceGui.Pocatek.Y - anotaceGui.Konec.Y);
             IPrimitivniBlok komentarBlok = tovarnaStruktury.VytvorPrimitivniBlok(anotace);
             komentare.Add(komentarBlok);
 
-            komentarBlok.Oblast = new Rectangle(new Point(blok.Oblast.Right, komentarBlok.Oblast.Top), 
-                komentarBlok.Oblast.Size);
+            komentarBlok.ZmenitPozici(pom.X, pom.Y);
 
             return anotace;
         }

@@ -95,6 +95,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private void pridejNaKonec(IBlokPosloupnost blok)
         {
+            blok.VyvojovyDiagram = VyvojovyDiagram;
             posloupnosti.Add(blok);
             hodnoty.Add(string.Empty);
             List<IBlok> mialzazivat = new List<IBlok>();

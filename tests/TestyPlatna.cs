@@ -1,0 +1,124 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using KnihovnaVyvojovehoDiagramuProgramu;
+using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
+using Xunit;
+
+namespace VyvojovyDiagramProgramu.Testy
+{
+    public class TestyPlatna
+    {
+        static IBlok[] bloky(Platno platno) { return ((VyvojovyDiagramGUI)platno.Diagram).BlokyVDiagramu.ToArray(); }
+
+        [Fact]
+        public void ZpracovaniPusteneNaDolniCastSpojeSeVlozi()
+        {
+            using (var platno = new Platno())
+            {
+                Rectangle spoj = platno.JedinySpoj.Oblast;
+                platno.Pust(Norma.Symboly.Zpracovani, new Point(spoj.X, spoj.Bottom - 2));
+                Assert.Equal(3, bloky(platno).Length);
+                Assert.IsAssignableFrom<IZpracovani>(((IPrimitivniBlok)bloky(platno)[1]).Symbol);
+            }
+        }
+
+        [Fact]
+        public void StrukturyPusteneNaSpojIDoVetve()
+        {
+            using (var platno = new Platno())
+            {
+                var struktury = new[] {
+                    StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, StrukturyDiagramu.StrukturovanyBlokCyklusZnamyPocetOpakovani,
+                    StrukturyDiagramu.StrukturovanyBlokCyklusPodminkaNaZacatku, StrukturyDiagramu.StrukturovanyBlokCyklusPodminkaNaKonci,
+                    StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, StrukturyDiagramu.StrukturovanyBlokVetveniUplne };
+                foreach (var struktura in struktury)
+                    platno.Pust(struktura, Platno.Stred(platno.Diagram.Spoje.First().Oblast));
+                var uplne = bloky(platno).OfType<IBlokUplneVetveni>().Single();
+                platno.Pust(StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, Platno.Stred(uplne.LevaPosloupnost.Oblast));
+                Assert.IsAssignableFrom<IBlokNeuplneVetveni>(uplne.LevaPosloupnost.Posloupnost.Single());
+                Assert.Equal(2, bloky(platno).OfType<IBlokNeuplneVetveni>().Count());
+                string kod = TestyKodu.Kod(platno.Diagram);
+                foreach (string slovo in new[] { "case", "repeat", "while", "for", "else" })
+                    Assert.Contains(slovo, kod);
+            }
+        }
+
+        [Fact]
+        public void PusteniMimoDiagramUkazeHlaseni()
+        {
+            using (var platno = new Platno())
+            {
+                platno.Pust(Norma.Symboly.Data, new Point(600, 600));
+                Assert.Contains("Na dané pozice se nenachází žádný blok ke vložení.", platno.Hlaseni.Single());
+                Assert.Equal(2, bloky(platno).Length);
+            }
+        }
+
+        [Fact]
+        public void AnotaceSePripojiVedleBloku()
+        {
+            using (var platno = new Platno())
+            {
+                IBlok start = bloky(platno)[0];
+                platno.Pust(Norma.Symboly.Anotace, Platno.Stred(start.Oblast));
+                var komentar = platno.Diagram.VyberBlokNaPozici(new Point(start.Oblast.Right + 30, Platno.Stred(start.Oblast).Y));
+                Assert.IsAssignableFrom<IAnotace>(((IPrimitivniBlok)komentar).Symbol);
+                Assert.True(komentar.Oblast.Left >= start.Oblast.Right);
+                Assert.True(komentar.Oblast.Top < start.Oblast.Bottom && komentar.Oblast.Bottom > start.Oblast.Top);
+                Assert.Equal(2, bloky(platno).Length);
+
+                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(komentar.Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(komentar.Oblast));
+                platno.Klavesa(Keys.Delete);
+                Assert.Same(platno.Diagram.VyberBlokNaPozici(Platno.Stred(komentar.Oblast)), platno.Diagram.VyberBlokNaPozici(new Point(1, 1)));
+            }
+        }
+
+        [Fact]
+        public void DvojklikNastaviTextSymbolu()
+        {
+            using (var platno = new Platno())
+            {
+                platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
+                Point bod = Platno.Stred(bloky(platno)[1].Oblast);
+                Platno.SModalnimOknem(() => platno.Mys("OnMouseDoubleClick", MouseButtons.Left, bod, 2), okno =>
+                {
+                    ((FormTextSymbolu)okno).TextSymbolu = "x := 42";
+                    ((Button)okno.AcceptButton).PerformClick();
+                });
+                Assert.Equal("x := 42", ((ITextove)((IPrimitivniBlok)bloky(platno)[1]).Symbol).Text);
+                Assert.Equal("x := 42;", TestyKodu.Kod(platno.Diagram));
+            }
+        }
+
+        [Fact]
+        public void DeleteOdstraniBlokAleStartOdmitne()
+        {
+            using (var platno = new Platno())
+            {
+                platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(bloky(platno)[1].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(bloky(platno)[1].Oblast));
+                platno.Klavesa(Keys.Delete);
+                Assert.Equal(2, bloky(platno).Length);
+
+                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(bloky(platno)[0].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(bloky(platno)[0].Oblast));
+                platno.Klavesa(Keys.Delete);
+                Assert.Contains("Nelze odebrat.", platno.Hlaseni.Single());
+                Assert.Equal(2, bloky(platno).Length);
+            }
+        }
+
+        [Fact]
+        public void SpojHledaPosledniUsekAVzdalenost()
+        {
+            IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
+            ISpoj spoj = diagram.Spoje.Single();
+            Assert.True(spoj.Protina(new Rectangle(spoj.Oblast.X - 5, spoj.Oblast.Bottom - 3, 10, 2)));
+            Assert.Equal(30, spoj.VzdalenostOdBodu(new Point(spoj.Oblast.X + 30, Platno.Stred(spoj.Oblast).Y)));
+        }
+    }
+}
