@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using KnihovnaVyvojovehoDiagramuProgramu;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
 
+// Windows Forms a libgdiplus pod Mono nesnesou kreslení z více vláken, testy proto běží po jednom.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace VyvojovyDiagramProgramu.Testy
 {
     /// <summary>

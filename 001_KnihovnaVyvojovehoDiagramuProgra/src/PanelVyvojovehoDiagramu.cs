@@ -152,14 +152,23 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 vyvojovyDiagram.PridatKomentar(blok);
                 return;
             }
-            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, vyvojovyDiagram.Prostor(symbol, bod));
+            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, kolemBodu(vyvojovyDiagram.Prostor(symbol, bod)));
             if (spoj != null) vyvojovyDiagram.Pridat(symbol, spoj);
             else vyvojovyDiagram.Pridat(symbol, bod);
         }
 
+        /// <summary>
+        /// Posune prostor tak, aby jeho střed ležel v bodě puštění, kde je kurzor myši.
+        /// </summary>
+        private static Rectangle kolemBodu(Rectangle prostor)
+        {
+            prostor.Offset(-prostor.Width / 2, -prostor.Height / 2);
+            return prostor;
+        }
+
         private void vlozStrukturu(StrukturyDiagramu struktura, Point bod)
         {
-            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, vyvojovyDiagram.Prostor(struktura, bod));
+            ISpoj spoj = vyvojovyDiagram.NajdiNejblizsiSpoj(bod, kolemBodu(vyvojovyDiagram.Prostor(struktura, bod)));
             if (spoj != null) vyvojovyDiagram.Pridat(struktura, spoj);
             else vyvojovyDiagram.Pridat(struktura, bod);
         }
