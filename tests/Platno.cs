@@ -109,6 +109,11 @@ namespace VyvojovyDiagramProgramu.Testy
 
         public ISpoj JedinySpoj { get { return Diagram.Spoje.Single(); } }
 
+        /// <summary>
+        /// Všechny bloky diagramu, i vnořené.
+        /// </summary>
+        public IBlok[] Bloky { get { return ((VyvojovyDiagramGUI)Diagram).BlokyVDiagramu.ToArray(); } }
+
         public void Dispose()
         {
             Application.Idle -= zavriHlaseni;

@@ -10,12 +10,10 @@ namespace VyvojovyDiagramProgramu.Testy
 {
     public class TestyMysi
     {
-        static IBlok[] bloky(Platno platno) { return ((VyvojovyDiagramGUI)platno.Diagram).BlokyVDiagramu.ToArray(); }
-
         static IBlok zpracovani(Platno platno)
         {
             platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
-            return bloky(platno)[1];
+            return platno.Bloky[1];
         }
 
         [Fact]
@@ -56,7 +54,7 @@ namespace VyvojovyDiagramProgramu.Testy
                 Platno.Drzet(Keys.Control);
                 try { platno.Tahni(Platno.Stred(blok.Oblast), Platno.Stred(spoj.Oblast)); }
                 finally { Platno.Drzet(Keys.None); }
-                Assert.Equal(4, bloky(platno).Length);
+                Assert.Equal(4, platno.Bloky.Length);
                 Assert.Equal("begin x := 1; x := 1; end;", TestyKodu.Kod(platno.Diagram));
             }
         }
@@ -81,7 +79,7 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                IBlok start = bloky(platno)[0];
+                IBlok start = platno.Bloky[0];
                 platno.Tahni(new Point(10, 10), Platno.Stred(start.Oblast));
                 Assert.Same(((IPrimitivniBlok)start).Symbol, platno.Diagram.Aktivni.Single());
             }
@@ -99,7 +97,7 @@ namespace VyvojovyDiagramProgramu.Testy
             using (var platno = new Platno())
             {
                 platno.Pust(StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, Platno.Stred(platno.JedinySpoj.Oblast));
-                var vetveni = bloky(platno).OfType<IBlokVicenasobneVetveni>().Single();
+                var vetveni = platno.Bloky.OfType<IBlokVicenasobneVetveni>().Single();
                 platno.Mys("OnMouseDown", MouseButtons.Right, new Point(vetveni.Oblast.Right - 5, vetveni.Oblast.Top + 5));
                 Assert.NotNull(polozka(platno, "Odebrat poslední"));
                 Assert.NotNull(polozka(platno, "Horizontalní vzhled"));

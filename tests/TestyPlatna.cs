@@ -10,8 +10,6 @@ namespace VyvojovyDiagramProgramu.Testy
 {
     public class TestyPlatna
     {
-        static IBlok[] bloky(Platno platno) { return ((VyvojovyDiagramGUI)platno.Diagram).BlokyVDiagramu.ToArray(); }
-
         [Fact]
         public void ZpracovaniPusteneNaDolniCastSpojeSeVlozi()
         {
@@ -19,8 +17,8 @@ namespace VyvojovyDiagramProgramu.Testy
             {
                 Rectangle spoj = platno.JedinySpoj.Oblast;
                 platno.Pust(Norma.Symboly.Zpracovani, new Point(spoj.X, spoj.Bottom - 2));
-                Assert.Equal(3, bloky(platno).Length);
-                Assert.IsAssignableFrom<IZpracovani>(((IPrimitivniBlok)bloky(platno)[1]).Symbol);
+                Assert.Equal(3, platno.Bloky.Length);
+                Assert.IsAssignableFrom<IZpracovani>(((IPrimitivniBlok)platno.Bloky[1]).Symbol);
             }
         }
 
@@ -35,10 +33,10 @@ namespace VyvojovyDiagramProgramu.Testy
                     StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, StrukturyDiagramu.StrukturovanyBlokVetveniUplne };
                 foreach (var struktura in struktury)
                     platno.Pust(struktura, Platno.Stred(platno.Diagram.Spoje.First().Oblast));
-                var uplne = bloky(platno).OfType<IBlokUplneVetveni>().Single();
+                var uplne = platno.Bloky.OfType<IBlokUplneVetveni>().Single();
                 platno.Pust(StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, Platno.Stred(uplne.LevaPosloupnost.Oblast));
                 Assert.IsAssignableFrom<IBlokNeuplneVetveni>(uplne.LevaPosloupnost.Posloupnost.Single());
-                Assert.Equal(2, bloky(platno).OfType<IBlokNeuplneVetveni>().Count());
+                Assert.Equal(2, platno.Bloky.OfType<IBlokNeuplneVetveni>().Count());
                 string kod = TestyKodu.Kod(platno.Diagram);
                 foreach (string slovo in new[] { "case", "repeat", "while", "for", "else" })
                     Assert.Contains(slovo, kod);
@@ -52,7 +50,7 @@ namespace VyvojovyDiagramProgramu.Testy
             {
                 platno.Pust(Norma.Symboly.Data, new Point(600, 600));
                 Assert.Contains("Na dané pozice se nenachází žádný blok ke vložení.", platno.Hlaseni.Single());
-                Assert.Equal(2, bloky(platno).Length);
+                Assert.Equal(2, platno.Bloky.Length);
             }
         }
 
@@ -61,13 +59,13 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                IBlok start = bloky(platno)[0];
+                IBlok start = platno.Bloky[0];
                 platno.Pust(Norma.Symboly.Anotace, Platno.Stred(start.Oblast));
                 var komentar = platno.Diagram.VyberBlokNaPozici(new Point(start.Oblast.Right + 30, Platno.Stred(start.Oblast).Y));
                 Assert.IsAssignableFrom<IAnotace>(((IPrimitivniBlok)komentar).Symbol);
                 Assert.True(komentar.Oblast.Left >= start.Oblast.Right);
                 Assert.True(komentar.Oblast.Top < start.Oblast.Bottom && komentar.Oblast.Bottom > start.Oblast.Top);
-                Assert.Equal(2, bloky(platno).Length);
+                Assert.Equal(2, platno.Bloky.Length);
 
                 platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(komentar.Oblast));
                 platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(komentar.Oblast));
@@ -82,13 +80,13 @@ namespace VyvojovyDiagramProgramu.Testy
             using (var platno = new Platno())
             {
                 platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
-                Point bod = Platno.Stred(bloky(platno)[1].Oblast);
+                Point bod = Platno.Stred(platno.Bloky[1].Oblast);
                 Platno.SModalnimOknem(() => platno.Mys("OnMouseDoubleClick", MouseButtons.Left, bod, 2), okno =>
                 {
                     ((FormTextSymbolu)okno).TextSymbolu = "x := 42";
                     ((Button)okno.AcceptButton).PerformClick();
                 });
-                Assert.Equal("x := 42", ((ITextove)((IPrimitivniBlok)bloky(platno)[1]).Symbol).Text);
+                Assert.Equal("x := 42", ((ITextove)((IPrimitivniBlok)platno.Bloky[1]).Symbol).Text);
                 Assert.Equal("x := 42;", TestyKodu.Kod(platno.Diagram));
             }
         }
@@ -99,16 +97,16 @@ namespace VyvojovyDiagramProgramu.Testy
             using (var platno = new Platno())
             {
                 platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(bloky(platno)[1].Oblast));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(bloky(platno)[1].Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(platno.Bloky[1].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(platno.Bloky[1].Oblast));
                 platno.Klavesa(Keys.Delete);
-                Assert.Equal(2, bloky(platno).Length);
+                Assert.Equal(2, platno.Bloky.Length);
 
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(bloky(platno)[0].Oblast));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(bloky(platno)[0].Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(platno.Bloky[0].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(platno.Bloky[0].Oblast));
                 platno.Klavesa(Keys.Delete);
                 Assert.Contains("Nelze odebrat.", platno.Hlaseni.Single());
-                Assert.Equal(2, bloky(platno).Length);
+                Assert.Equal(2, platno.Bloky.Length);
             }
         }
 
