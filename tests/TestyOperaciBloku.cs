@@ -76,6 +76,18 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void SymbolPodBodemAJehoOkoli()
+        {
+            var gui = (VyvojovyDiagramGUI)diagram;
+            ISymbol start = ((IPrimitivniBlok)gui.BlokyVDiagramu.First()).Symbol;
+            ISymbol konec = ((IPrimitivniBlok)gui.BlokyVDiagramu.Last()).Symbol;
+            Point stred = new Point(start.Oblast.Left + start.Oblast.Width / 2, start.Oblast.Top + start.Oblast.Height / 2);
+            Assert.Same(start, gui.PosledniKdeJeBodUvnitr(stred));
+            Assert.Null(gui.PosledniKdeJeBodUvnitr(stred, start));
+            Assert.Equal(new[] { konec }, gui.NejblizsiOkolo(start));
+        }
+
+        [Fact]
         public void HlubokaKopieDiagramuJeNezavisla()
         {
             IPrimitivniBlok x = Prikaz(diagram, diagram.Spoje.Single(), "x := 1");
