@@ -49,8 +49,6 @@ namespace VyvojovyDiagramProgramu.Testy
             return new Point((int)(bod.X * Panel.ZoomFaktor), (int)(bod.Y * Panel.ZoomFaktor));
         }
 
-        public static Point Stred(Rectangle r) { return new Point(r.X + r.Width / 2, r.Y + r.Height / 2); }
-
         void posli(string metoda, object args)
         {
             typeof(Control).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Panel, new[] { args });

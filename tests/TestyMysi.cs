@@ -12,7 +12,7 @@ namespace VyvojovyDiagramProgramu.Testy
     {
         static IBlok zpracovani(Platno platno)
         {
-            platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
+            platno.Pust(Norma.Symboly.Zpracovani, PomocneMetody.Stred(platno.JedinySpoj.Oblast));
             return platno.Bloky[1];
         }
 
@@ -23,7 +23,7 @@ namespace VyvojovyDiagramProgramu.Testy
             {
                 IBlok blok = zpracovani(platno);
                 Point puvodni = blok.Oblast.Location;
-                platno.Tahni(Platno.Stred(blok.Oblast), Point.Add(Platno.Stred(blok.Oblast), new Size(120, 40)));
+                platno.Tahni(PomocneMetody.Stred(blok.Oblast), Point.Add(PomocneMetody.Stred(blok.Oblast), new Size(120, 40)));
                 Assert.Equal(Point.Add(puvodni, new Size(120, 40)), blok.Oblast.Location);
             }
         }
@@ -35,8 +35,8 @@ namespace VyvojovyDiagramProgramu.Testy
             {
                 IBlok blok = zpracovani(platno);
                 Rectangle puvodni = blok.Oblast;
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(puvodni));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(puvodni));
+                platno.Mys("OnMouseDown", MouseButtons.Left, PomocneMetody.Stred(puvodni));
+                platno.Mys("OnMouseUp", MouseButtons.Left, PomocneMetody.Stred(puvodni));
                 Point roh = new Point(puvodni.Right, puvodni.Bottom);
                 platno.Tahni(roh, Point.Add(roh, new Size(30, 20)));
                 Assert.Equal(new Size(puvodni.Width + 30, puvodni.Height + 20), blok.Oblast.Size);
@@ -52,7 +52,7 @@ namespace VyvojovyDiagramProgramu.Testy
                 ((ITextove)((IPrimitivniBlok)blok).Symbol).Text = "x := 1";
                 ISpoj spoj = platno.Diagram.Spoje.Single(x => x.Prvni == blok);
                 Platno.Drzet(Keys.Control);
-                try { platno.Tahni(Platno.Stred(blok.Oblast), Platno.Stred(spoj.Oblast)); }
+                try { platno.Tahni(PomocneMetody.Stred(blok.Oblast), PomocneMetody.Stred(spoj.Oblast)); }
                 finally { Platno.Drzet(Keys.None); }
                 Assert.Equal(4, platno.Bloky.Length);
                 Assert.Equal("begin x := 1; x := 1; end;", TestyKodu.Kod(platno.Diagram));
@@ -66,11 +66,11 @@ namespace VyvojovyDiagramProgramu.Testy
             {
                 IBlok blok = zpracovani(platno);
                 Platno.Drzet(Keys.Shift);
-                try { platno.Tahni(Platno.Stred(blok.Oblast), Point.Add(Platno.Stred(blok.Oblast), new Size(37, 23))); }
+                try { platno.Tahni(PomocneMetody.Stred(blok.Oblast), Point.Add(PomocneMetody.Stred(blok.Oblast), new Size(37, 23))); }
                 finally { Platno.Drzet(Keys.None); }
                 var body = Enumerable.Range(0, 200).Select(k => platno.Panel.MmToPix(5 * k)).ToArray();
                 Assert.Contains(blok.Vstup.X, body);
-                Assert.Contains(Platno.Stred(blok.Oblast).Y, body);
+                Assert.Contains(PomocneMetody.Stred(blok.Oblast).Y, body);
             }
         }
 
@@ -80,7 +80,7 @@ namespace VyvojovyDiagramProgramu.Testy
             using (var platno = new Platno())
             {
                 IBlok start = platno.Bloky[0];
-                platno.Tahni(new Point(10, 10), Platno.Stred(start.Oblast));
+                platno.Tahni(new Point(10, 10), PomocneMetody.Stred(start.Oblast));
                 Assert.Same(((IPrimitivniBlok)start).Symbol, platno.Diagram.Aktivni.Single());
             }
         }
@@ -96,7 +96,7 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                platno.Pust(StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, Platno.Stred(platno.JedinySpoj.Oblast));
+                platno.Pust(StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, PomocneMetody.Stred(platno.JedinySpoj.Oblast));
                 var vetveni = platno.Bloky.OfType<IBlokVicenasobneVetveni>().Single();
                 platno.Mys("OnMouseDown", MouseButtons.Right, new Point(vetveni.Oblast.Right - 5, vetveni.Oblast.Top + 5));
                 Assert.NotNull(polozka(platno, "Odebrat poslední"));

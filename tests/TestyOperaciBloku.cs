@@ -81,7 +81,7 @@ namespace VyvojovyDiagramProgramu.Testy
             var gui = (VyvojovyDiagramGUI)diagram;
             ISymbol start = ((IPrimitivniBlok)gui.BlokyVDiagramu.First()).Symbol;
             ISymbol konec = ((IPrimitivniBlok)gui.BlokyVDiagramu.Last()).Symbol;
-            Point stred = new Point(start.Oblast.Left + start.Oblast.Width / 2, start.Oblast.Top + start.Oblast.Height / 2);
+            Point stred = PomocneMetody.Stred(start.Oblast);
             Assert.Same(start, gui.PosledniKdeJeBodUvnitr(stred));
             Assert.Null(gui.PosledniKdeJeBodUvnitr(stred, start));
             Assert.Equal(new[] { konec }, gui.NejblizsiOkolo(start));

@@ -32,9 +32,9 @@ namespace VyvojovyDiagramProgramu.Testy
                     StrukturyDiagramu.StrukturovanyBlokCyklusPodminkaNaZacatku, StrukturyDiagramu.StrukturovanyBlokCyklusPodminkaNaKonci,
                     StrukturyDiagramu.StrukturovanyBlokVicenasobneVetveni, StrukturyDiagramu.StrukturovanyBlokVetveniUplne };
                 foreach (var struktura in struktury)
-                    platno.Pust(struktura, Platno.Stred(platno.Diagram.Spoje.First().Oblast));
+                    platno.Pust(struktura, PomocneMetody.Stred(platno.Diagram.Spoje.First().Oblast));
                 var uplne = platno.Bloky.OfType<IBlokUplneVetveni>().Single();
-                platno.Pust(StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, Platno.Stred(uplne.LevaPosloupnost.Oblast));
+                platno.Pust(StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, PomocneMetody.Stred(uplne.LevaPosloupnost.Oblast));
                 Assert.IsAssignableFrom<IBlokNeuplneVetveni>(uplne.LevaPosloupnost.Posloupnost.Single());
                 Assert.Equal(2, platno.Bloky.OfType<IBlokNeuplneVetveni>().Count());
                 string kod = TestyKodu.Kod(platno.Diagram);
@@ -60,17 +60,17 @@ namespace VyvojovyDiagramProgramu.Testy
             using (var platno = new Platno())
             {
                 IBlok start = platno.Bloky[0];
-                platno.Pust(Norma.Symboly.Anotace, Platno.Stred(start.Oblast));
-                var komentar = platno.Diagram.VyberBlokNaPozici(new Point(start.Oblast.Right + 30, Platno.Stred(start.Oblast).Y));
+                platno.Pust(Norma.Symboly.Anotace, PomocneMetody.Stred(start.Oblast));
+                var komentar = platno.Diagram.VyberBlokNaPozici(new Point(start.Oblast.Right + 30, PomocneMetody.Stred(start.Oblast).Y));
                 Assert.IsAssignableFrom<IAnotace>(((IPrimitivniBlok)komentar).Symbol);
                 Assert.True(komentar.Oblast.Left >= start.Oblast.Right);
                 Assert.True(komentar.Oblast.Top < start.Oblast.Bottom && komentar.Oblast.Bottom > start.Oblast.Top);
                 Assert.Equal(2, platno.Bloky.Length);
 
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(komentar.Oblast));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(komentar.Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, PomocneMetody.Stred(komentar.Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, PomocneMetody.Stred(komentar.Oblast));
                 platno.Klavesa(Keys.Delete);
-                Assert.Same(platno.Diagram.VyberBlokNaPozici(Platno.Stred(komentar.Oblast)), platno.Diagram.VyberBlokNaPozici(new Point(1, 1)));
+                Assert.Same(platno.Diagram.VyberBlokNaPozici(PomocneMetody.Stred(komentar.Oblast)), platno.Diagram.VyberBlokNaPozici(new Point(1, 1)));
             }
         }
 
@@ -79,8 +79,8 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
-                Point bod = Platno.Stred(platno.Bloky[1].Oblast);
+                platno.Pust(Norma.Symboly.Zpracovani, PomocneMetody.Stred(platno.JedinySpoj.Oblast));
+                Point bod = PomocneMetody.Stred(platno.Bloky[1].Oblast);
                 Platno.SModalnimOknem(() => platno.Mys("OnMouseDoubleClick", MouseButtons.Left, bod, 2), okno =>
                 {
                     ((FormTextSymbolu)okno).TextSymbolu = "x := 42";
@@ -96,14 +96,14 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(platno.Bloky[1].Oblast));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(platno.Bloky[1].Oblast));
+                platno.Pust(Norma.Symboly.Zpracovani, PomocneMetody.Stred(platno.JedinySpoj.Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, PomocneMetody.Stred(platno.Bloky[1].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, PomocneMetody.Stred(platno.Bloky[1].Oblast));
                 platno.Klavesa(Keys.Delete);
                 Assert.Equal(2, platno.Bloky.Length);
 
-                platno.Mys("OnMouseDown", MouseButtons.Left, Platno.Stred(platno.Bloky[0].Oblast));
-                platno.Mys("OnMouseUp", MouseButtons.Left, Platno.Stred(platno.Bloky[0].Oblast));
+                platno.Mys("OnMouseDown", MouseButtons.Left, PomocneMetody.Stred(platno.Bloky[0].Oblast));
+                platno.Mys("OnMouseUp", MouseButtons.Left, PomocneMetody.Stred(platno.Bloky[0].Oblast));
                 platno.Klavesa(Keys.Delete);
                 Assert.Contains("Nelze odebrat.", platno.Hlaseni.Single());
                 Assert.Equal(2, platno.Bloky.Length);
@@ -116,7 +116,7 @@ namespace VyvojovyDiagramProgramu.Testy
             IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
             ISpoj spoj = diagram.Spoje.Single();
             Assert.True(spoj.Protina(new Rectangle(spoj.Oblast.X - 5, spoj.Oblast.Bottom - 3, 10, 2)));
-            Assert.Equal(30, spoj.VzdalenostOdBodu(new Point(spoj.Oblast.X + 30, Platno.Stred(spoj.Oblast).Y)));
+            Assert.Equal(30, spoj.VzdalenostOdBodu(new Point(spoj.Oblast.X + 30, PomocneMetody.Stred(spoj.Oblast).Y)));
         }
     }
 }

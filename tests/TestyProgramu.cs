@@ -41,7 +41,7 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                platno.Pust(Norma.Symboly.Zpracovani, Platno.Stred(platno.JedinySpoj.Oblast));
+                platno.Pust(Norma.Symboly.Zpracovani, PomocneMetody.Stred(platno.JedinySpoj.Oblast));
                 new PrikazKod(platno.Form).Vykonej();
                 var formKod = platno.Form.OwnedForms.OfType<FormKod>().Single();
                 Assert.Equal(platno.Diagram.Kod.Kod, formKod.Kod);

@@ -90,7 +90,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
         public float PixToMm(int pix)
         {
-            return pix * 25.4f / VyvojovyDiagramGUI.Dpi;
+            return PomocneMetody.PixToMm(pix, VyvojovyDiagramGUI.Dpi);
         }
 
         /// <summary>

@@ -22,13 +22,14 @@ namespace VyvojovyDiagramProgramu
             tabControlDiagramy.Dock = DockStyle.Fill;
             komponenty.Dock = DockStyle.Left;
             komponenty.Width = 220;
-            pridejPrikaz("Nový diagram", new PrikazNovyDiagram(this));
+            Prikaz novyDiagram = new PrikazNovyDiagram(this);
+            pridejPrikaz("Nový diagram", novyDiagram);
             pridejPrikaz("Kód", new PrikazKod(this));
             Controls.Add(tabControlDiagramy);
             Controls.Add(komponenty);
             Controls.Add(menu);
             MainMenuStrip = menu;
-            PridatDiagram(new VyvojovyDiagramGUI(new JazykovyModulDelphi()));
+            novyDiagram.Vykonej();
         }
 
         private void pridejPrikaz(string text, Prikaz prikaz)
