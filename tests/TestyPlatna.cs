@@ -59,13 +59,22 @@ namespace VyvojovyDiagramProgramu.Testy
         {
             using (var platno = new Platno())
             {
-                IBlok start = platno.Bloky[0];
-                platno.Pust(Norma.Symboly.Anotace, PomocneMetody.Stred(start.Oblast));
-                var komentar = platno.Diagram.VyberBlokNaPozici(new Point(start.Oblast.Right + 30, PomocneMetody.Stred(start.Oblast).Y));
-                Assert.IsAssignableFrom<IAnotace>(((IPrimitivniBlok)komentar).Symbol);
-                Assert.True(komentar.Oblast.Left >= start.Oblast.Right);
-                Assert.True(komentar.Oblast.Top < start.Oblast.Bottom && komentar.Oblast.Bottom > start.Oblast.Top);
-                Assert.Equal(2, platno.Bloky.Length);
+                for (int i = 0; i < 3; i++)
+                    platno.Pust(Norma.Symboly.Zpracovani, PomocneMetody.Stred(platno.Diagram.Spoje.Last().Oblast));
+                IBlok start = platno.Bloky[0], konec = platno.Bloky.Last();
+                Func<IBlok, IBlok> pripoj = blok =>
+                {
+                    platno.Pust(Norma.Symboly.Anotace, PomocneMetody.Stred(blok.Oblast));
+                    var k = platno.Diagram.VyberBlokNaPozici(new Point(blok.Oblast.Right + 30, PomocneMetody.Stred(blok.Oblast).Y));
+                    Assert.IsAssignableFrom<IAnotace>(((IPrimitivniBlok)k).Symbol);
+                    Assert.True(k.Oblast.Left >= blok.Oblast.Right && k.Oblast.Left < blok.Oblast.Right + 50);
+                    Assert.True(k.Oblast.Top < blok.Oblast.Bottom && k.Oblast.Bottom > blok.Oblast.Top);
+                    return k;
+                };
+                var komentar = pripoj(start);
+                Assert.Equal(komentar.Oblast.Size, pripoj(konec).Oblast.Size);
+                Assert.True(komentar.Oblast.Width < 100 && komentar.Oblast.Height < 2 * start.Oblast.Height + 20);
+                Assert.Equal(5, platno.Bloky.Length);
 
                 platno.Mys("OnMouseDown", MouseButtons.Left, PomocneMetody.Stred(komentar.Oblast));
                 platno.Mys("OnMouseUp", MouseButtons.Left, PomocneMetody.Stred(komentar.Oblast));

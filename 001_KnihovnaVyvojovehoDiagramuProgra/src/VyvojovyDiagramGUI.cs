@@ -987,16 +987,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             IAnotace anotace = tovarnaSymboly.VytvorAnotaci();
             Symboly.AnotaceGUI anotaceGui = (Symboly.AnotaceGUI)anotace;
-            // The annotation is attached to the block first; the comment block is then moved by
-            // pom, so its bracket stands level with the attachment point, one comment width to the
-            // right of it.
+            // The comment's own size is read before the annotation is attached to the block,
+            // because attaching stretches its leader from the block to the bracket; the comment
+            // block is then laid out again with that size, starting at the attachment point and
+            // centred on it, so its bracket stands level with the block, right of it.
+            Size velikost = anotaceGui.Oblast.Size;
             anotaceGui.Pripoj(anotaceGui.PripojnyBodMrizky, new IBlok[] { blok });
-            Point pom = new Point(anotaceGui.Pocatek.X - anotaceGui.Konec.X + anotaceGui.Oblast.Width,
-                anotaceGui.Pocatek.Y - anotaceGui.Konec.Y);
             IPrimitivniBlok komentarBlok = tovarnaStruktury.VytvorPrimitivniBlok(anotace);
             komentare.Add(komentarBlok);
 
-            komentarBlok.ZmenitPozici(pom.X, pom.Y);
+            komentarBlok.Oblast = new Rectangle(new Point(anotaceGui.Pocatek.X, anotaceGui.Pocatek.Y - velikost.Height / 2),
+                velikost);
 
             return anotace;
         }
