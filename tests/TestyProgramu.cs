@@ -71,16 +71,8 @@ namespace VyvojovyDiagramProgramu.Testy
             File.Delete(log);
             var chyba = new InvalidOperationException("testovací chyba");
             // Hlášení uživateli je modální okno; zavře se samo, jakmile se objeví.
-            Application.Idle += zavriHlaseni;
-            try { Program.ZpracujChybu(chyba); }
-            finally { Application.Idle -= zavriHlaseni; }
+            Platno.SModalnimOknem(() => Program.ZpracujChybu(chyba), okno => okno.Close());
             Assert.Contains("testovací chyba", File.ReadAllText(log));
-        }
-
-        static void zavriHlaseni(object sender, EventArgs e)
-        {
-            foreach (Form okno in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray())
-                okno.Close();
         }
     }
 }
