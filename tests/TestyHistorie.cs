@@ -45,13 +45,14 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
-        public void MaxPocetOmeziHistorii()
+        public void MaxPocetZahodiNejstarsi()
         {
             historie.MaxPocet = 2;
             Pridat("a", "b", "c");
-            Assert.Equal(1, historie.PocetZpet);
+            Assert.Equal(2, historie.PocetZpet);
             historie.Zpet();
-            Assert.Equal(new[] { "-c" }, zaznam);
+            historie.Zpet();
+            Assert.Equal(new[] { "-c", "-b" }, zaznam);
         }
     }
 }

@@ -43,8 +43,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void Pridat(IPrikazHistorie prikaz)
         {
             
-            // At the limit the whole undo stack is dropped, not just its oldest entry.
-            if (zasobnikZpet.Count == MaxPocet) zasobnikZpet.Clear();
+            // At the limit the oldest entry is dropped, so at most MaxPocet commands stay.
+            if (zasobnikZpet.Count >= MaxPocet) zasobnikZpet = new Stack<IPrikazHistorie>(zasobnikZpet.Take(MaxPocet - 1).Reverse());
             zasobnikZpet.Push(prikaz);
             // A new command makes the redo stack invalid, so it is emptied.
             zasobnikVpred.Clear();
@@ -61,6 +61,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 IPrikazHistorie tmp = zasobnikZpet.Pop();
                 zasobnikVpred.Push(tmp);                
                 tmp.Vratit();                
+                if (HistorieZpet != null) HistorieZpet(this, new HistorieZpetEventArgs(this));
             }
         }
         ///<summary>Vrátí v historii dopředu</summary>
@@ -72,6 +73,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 IPrikazHistorie tmp = zasobnikVpred.Pop();
                 zasobnikZpet.Push(tmp);
                 tmp.Opakovat();                
+                if (HistorieVpred != null) HistorieVpred(this, new HistorieVpredEventArgs(this));
             }
         }
 
