@@ -101,6 +101,9 @@ namespace VyvojovyDiagramProgramu.Testy
                 platno.Mys("OnMouseDown", MouseButtons.Right, new Point(vetveni.Oblast.Right - 5, vetveni.Oblast.Top + 5));
                 Assert.NotNull(polozka(platno, "Odebrat poslední"));
                 Assert.NotNull(polozka(platno, "Horizontalní vzhled"));
+                polozka(platno, "Odebrat poslední").PerformClick();
+                Assert.Equal(new[] { "Počet musí být alespoň 3." }, platno.Hlaseni);
+                Assert.Equal(3, vetveni.Pocet);
                 polozka(platno, "Přidat na konec").PerformClick();
                 Assert.Equal(4, vetveni.Pocet);
                 Assert.Same(platno.Diagram, vetveni.Posloupnosti.Last().VyvojovyDiagram);

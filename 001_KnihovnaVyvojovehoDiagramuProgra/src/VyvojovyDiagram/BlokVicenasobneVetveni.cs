@@ -354,6 +354,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
                 else
                     grfx.DrawString(hodnoty[i], SystemFonts.DefaultFont, Brushes.Black, umisteni, sf);
             }
+            sf.Dispose();
         }
 
         public override void NaplnMenu(ContextMenuStrip menu)
@@ -368,14 +369,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             });
             menu.Items.Add("Odebrat poslední", null, delegate(Object sender, EventArgs e)
             {
-                // At least three branches must remain; removing below that throws.
+                // At least three branches must remain; removing below that shows a message.
                 if (Pocet > 3)
                 {
                     odeberZKonce();
                     ResKolize(new List<IBlok>());
                 }
                 else
-                    throw new ArgumentException("Počet musí být alespoň 3.", nameof(Pocet));
+                    Hlaseni.Chyba("Počet musí být alespoň 3.");
             });
             menu.Items.Add("Hodnoty", null, delegate(Object x, EventArgs y)
             {
@@ -408,6 +409,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             posledniSpoj = (ISpoj)info.GetValue(nameof(posledniSpoj), typeof(ISpoj));
             vkladaciSpoje = (List<ISpoj>)info.GetValue(nameof(vkladaciSpoje), typeof(List<ISpoj>));
             hodnoty = (List<String>)info.GetValue(nameof(hodnoty), typeof(List<String>));
+            VariantaVertikalni = info.GetBoolean(nameof(VariantaVertikalni));
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -418,6 +420,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             info.AddValue(nameof(posledniSpoj), posledniSpoj);
             info.AddValue(nameof(vkladaciSpoje), vkladaciSpoje);
             info.AddValue(nameof(hodnoty), hodnoty);
+            info.AddValue(nameof(VariantaVertikalni), VariantaVertikalni);
         }
     }
 }
