@@ -35,6 +35,26 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void PresunBlokDoVlastniPosloupnostiNelze()
+        {
+            IPrimitivniBlok x = Priprav();
+            diagram.PresunBlok(x, vetveni.Posloupnost);
+            Prikaz(diagram, vetveni.ManazerSpojovani.SpojeBezUmelych.First(), "y := 2");
+            Assert.Throws<ArgumentException>(() => diagram.PresunBlok(vetveni, vetveni.Posloupnost));
+            Assert.Throws<ArgumentException>(() => diagram.PresunBlok(vetveni, vetveni.Posloupnost.ManazerSpojovani.SpojeBezUmelych.Single()));
+            Assert.Equal("if c then begin y := 2; x := 1; end;", Kod(diagram));
+        }
+
+        [Fact]
+        public void NajitSpojHledaSpojMeziObemaBloky()
+        {
+            IPrimitivniBlok x = Priprav();
+            var spoje = x.RodicovskyBlok.ManazerSpojovani;
+            Assert.Same(diagram.Spoje.Single(s => s.Prvni == vetveni), spoje.NajitSpoj(vetveni, x));
+            Assert.Null(spoje.NajitSpoj(diagram.Spoje.First().Prvni, x));
+        }
+
+        [Fact]
         public void VymenBlokyMeziPosloupnostmiAleNeDoSebe()
         {
             IPrimitivniBlok x = Priprav();

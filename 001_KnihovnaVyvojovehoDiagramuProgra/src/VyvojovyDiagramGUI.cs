@@ -748,9 +748,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             if (blok.RodicovskyBlok is VyvojovyDiagram.BlokPosloupnosti && cilovyBlok is VyvojovyDiagram.BlokPosloupnosti)
             {
-                // A block cannot be moved into itself. Removal happens before insertion, so the
-                // block is never in two sequences at once.
-                if (blok == cilovyBlok) throw new ArgumentException("Nelze přesunout.", "blok");
+                // A block cannot be moved into itself or into a sequence nested in it. Removal
+                // happens before insertion, so the block is never in two sequences at once.
+                if (blok == cilovyBlok || blok.BlokyVBloku.Contains(cilovyBlok)) throw new ArgumentException("Nelze přesunout.", "blok");
                 var root = (VyvojovyDiagram.BlokPosloupnosti)(blok.RodicovskyBlok);
                 var cil = (VyvojovyDiagram.BlokPosloupnosti)cilovyBlok;
 
@@ -766,7 +766,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             IBlok vlastnik = vlastnikSpoje(spoj);
             if (vlastnik == null) throw new ArgumentException("Nelze najít vlastníka spoje.", "spoj");
-            if (vlastnik == blok) throw new ArgumentException("Nelze přesunout.", "blok");
+            if (vlastnik == blok || blok.BlokyVBloku.Contains(vlastnik)) throw new ArgumentException("Nelze přesunout.", "blok");
 
             if (blok.RodicovskyBlok is VyvojovyDiagram.BlokPosloupnosti)
             {

@@ -40,13 +40,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         }
 
         /// <summary>
-        /// Returns the first real connection whose start block is b1 or whose end block is b2, so
-        /// the match is on either end, not on both. Artificial connections are never returned, and
-        /// the result is null when nothing matches.
+        /// Returns the first real connection whose start block is b1 and whose end block is b2.
+        /// Artificial connections are never returned, and the result is null when nothing matches.
         /// </summary>
         public ISpoj NajitSpoj(IBlok b1, IBlok b2)
         {
-            return SpojeBezUmelych.FirstOrDefault(x => x.Prvni == b1 || x.Druhy == b2);
+            return SpojeBezUmelych.FirstOrDefault(x => x.Prvni == b1 && x.Druhy == b2);
         }
 
         public IEnumerable<ISpoj> VsechnySpoje
