@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using KnihovnaVyvojovehoDiagramuProgramu;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
@@ -15,6 +16,19 @@ namespace VyvojovyDiagramProgramu.Testy
             IPrimitivniBlok blok = diagram.Pridat(Norma.Symboly.Zpracovani, spoj);
             ((ITextove)blok.Symbol).Text = "x := 1";
             Assert.Contains("x := 1", diagram.Kod.Kod);
+        }
+
+        [Fact]
+        public void SymbolMaRozmerNormyPriJinemDpi()
+        {
+            VyvojovyDiagramGUI.Dpi = 192f;
+            try
+            {
+                ISymbol symbol = VyvojovyDiagramGUI.TovarnaSymboly.Vytvor(Norma.Symboly.Zpracovani);
+                Assert.Equal(new Size(PomocneMetody.MmToPix(symbol.NormaRozmer.Sirka, 192f), PomocneMetody.MmToPix(symbol.NormaRozmer.Vyska, 192f)),
+                    symbol.NormaPix.Size);
+            }
+            finally { VyvojovyDiagramGUI.Dpi = 96f; }
         }
     }
 }

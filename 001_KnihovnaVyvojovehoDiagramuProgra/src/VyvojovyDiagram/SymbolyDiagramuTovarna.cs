@@ -60,7 +60,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             // NormaPix always starts at origin 0,0; only its size comes from the standard
             // millimetres.
             s.NormaPix = new Rectangle(0, 0, 
-                PomocneMetody.MmToPix(s.NormaRozmer.Sirka, 96f), 
+                PomocneMetody.MmToPix(s.NormaRozmer.Sirka, VyvojovyDiagramGUI.Dpi), 
                 PomocneMetody.MmToPix(s.NormaRozmer.Vyska, VyvojovyDiagramGUI.Dpi));
         }
 
