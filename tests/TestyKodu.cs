@@ -36,6 +36,15 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void RadekSVnorenymBlokemVraciJehoKod()
+        {
+            var jazyk = new JazykovyModulDelphi();
+            IBlokKodu prikaz = jazyk.PrevedPrikaz("x := 1");
+            IBlokKodu vetveni = jazyk.PrevedNeuplneVetveni("c", prikaz);
+            Assert.Equal("    x := 1;" + Environment.NewLine, vetveni[1]);
+        }
+
+        [Fact]
         public void KazdaStrukturaDavaPlatnyPascal()
         {
             IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());

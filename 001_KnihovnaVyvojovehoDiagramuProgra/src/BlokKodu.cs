@@ -53,7 +53,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             get
             {
-                return list[index].ToString();
+                // A nested block gives its whole code.
+                return list[index] is IBlokKodu ? ((IBlokKodu)list[index]).Kod : (string)list[index];
             }
         }
 
