@@ -79,8 +79,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void NastavFont(Graphics grfx)
         {
             // Starts again from the chosen size each call, so text can also grow back when the
-            // area gets larger.
-            Font = new Font(this.Font.FontFamily, emsize);
+            // area gets larger; the previous font is released unless it is the shared default.
+            Font predchozi = Font;
+            Font = new Font(predchozi.FontFamily, emsize);
+            if (predchozi != vychoziFont) predchozi.Dispose();
 
             float velikostFontu = Font.SizeInPoints;
 
@@ -93,7 +95,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 //Pokud je velikost už menší, než 0, nelze zmenšit.
                 if (velikostFontu <= 0) return;
                 Font.Dispose();
-                Font = new Font(this.Font.FontFamily, velikostFontu, GraphicsUnit.Pixel);
+                Font = new Font(this.Font.FontFamily, velikostFontu, GraphicsUnit.Point);
             }
         }
         /// <summary>
