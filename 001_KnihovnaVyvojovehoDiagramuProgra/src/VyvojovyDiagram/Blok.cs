@@ -909,9 +909,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
       //podmínka: může být roditelský element nebo je sám root element
       if(RodicovskyBlok != null) {
         //poèítá limity od roditelského prvku u pøítomného prvku
-        IEnumerable<IBlok> kw = MeBlokyVPoradiVlozeni.Except(new IBlok[] { this });
-        // The candidate area is merged with this block's other children. The merged area must then
-        // also satisfy every ancestor's boundary, checked recursively up to the root.
+        IEnumerable<IBlok> kw = RodicovskyBlok.MeBlokyVPoradiVlozeni.Except(new IBlok[] { this });
+        // The candidate area is merged with the parent's other children, this block's siblings.
+        // The merged area must then also satisfy every ancestor's boundary, checked recursively up
+        // to the root.
         var l = kw.Select(x => x.Oblast).ToList();
         l.Add(oblast);
         var p = ManazerProstoru.VypocitejObsazenyProstor(l);
