@@ -197,10 +197,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
         public void ZrusUkotveni()
         {
-            if (JeUkotven(PrvniKotevniBodMrizky))
-                ZrusUkotveni(PrvniKotevniBodMrizky);
-            if (JeUkotven(DruhyKotevniBodMrizky))
-                ZrusUkotveni(DruhyKotevniBodMrizky);
+            if (JeUkotven(SlozenaCaraSMrizkou.PocatecniBodMrizky))
+                ZrusUkotveni(SlozenaCaraSMrizkou.PocatecniBodMrizky);
+            if (JeUkotven(SlozenaCaraSMrizkou.KoncovyBodMrizky))
+                ZrusUkotveni(SlozenaCaraSMrizkou.KoncovyBodMrizky);
         }
 
         /// <summary>

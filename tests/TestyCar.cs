@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using KnihovnaVyvojovehoDiagramuProgramu;
+using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
+using Xunit;
+
+namespace VyvojovyDiagramProgramu.Testy
+{
+    public class TestyCar
+    {
+        /// <summary>
+        /// Lomená čára procházející zadanými body.
+        /// </summary>
+        static SlozenaCara Cara(params Point[] body)
+        {
+            SlozenaCara cara = new SlozenaCara(body.First(), body.Last());
+            cara.VlozitBody(1, body.Skip(1).Take(body.Length - 2).Select(x => (PointF)x));
+            return cara;
+        }
+
+        static SlozenaCaraSMrizkou CaraSMrizkou(params Point[] body)
+        {
+            SlozenaCara cara = Cara(body);
+            MrizkaBezPlochy mrizka = new MrizkaBezPlochy(cara);
+            SlozenaCaraSMrizkou s = new SlozenaCaraSMrizkou(cara, mrizka);
+            mrizka.Inicializuj();
+            return s;
+        }
+
+        static void JenPraveUhly(ISlozenaCara cara, string pripad)
+        {
+            for (int i = 1; i < cara.PocetBodu; i++)
+                Assert.True(cara[i].X == cara[i - 1].X || cara[i].Y == cara[i - 1].Y,
+                    pripad + ": úsek " + cara[i - 1] + " - " + cara[i] + " je šikmý");
+        }
+
+        static void Blizko(Point ocekavany, Point bod)
+        {
+            Assert.InRange(bod.X, ocekavany.X - 3, ocekavany.X + 3);
+            Assert.InRange(bod.Y, ocekavany.Y - 3, ocekavany.Y + 3);
+        }
+
+        /// <summary>
+        /// Připojený objekt, který si pamatuje, kam ho čára naposledy posunula.
+        /// </summary>
+        class Pripojeny : IPripojujici
+        {
+            public Point Bod;
+            public void Aktualizuj(IBodMrizky bodMrizky, Point bod) { Bod = bod; }
+            public void Pripoj(IBodMrizky bodMrizky, Point bod, IPripojitelne pripojitelne) { throw new NotSupportedException(); }
+            public void ZrusPripojeni(IBodMrizky bod) { throw new NotSupportedException(); }
+            public bool JePripojen(IBodMrizky bod) { return false; }
+            public bool LzePripojit(IBodMrizky bod) { return true; }
+        }
+
+        [Fact]
+        public void ZruseniVsechUkotveniPustiJenUkotvenyKonec()
+        {
+            SlozenaCaraSMrizkou s = CaraSMrizkou(new Point(0, 0), new Point(100, 100));
+            SlozenaCaraUkotvujici ukotvujici = new SlozenaCaraUkotvujici(s);
+            ukotvujici.ZrusUkotveni();
+
+            IUkotvitelne tvar = new MrizkaBezPlochy(new SlozenaCara());
+            ukotvujici.Ukotvi(s.PocatecniBodMrizky, new BodMrizky(BodyMrizkyPlocha.HorniKotva, new PointF(50, 0), () => new Point(50, 0)), tvar);
+            ukotvujici.ZrusUkotveni();
+            Assert.False(ukotvujici.JeUkotven());
+            Assert.Empty(tvar.Ukotvene);
+        }
+    }
+}
