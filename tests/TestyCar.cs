@@ -69,5 +69,18 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.False(ukotvujici.JeUkotven());
             Assert.Empty(tvar.Ukotvene);
         }
+
+        [Fact]
+        public void PripojeniNaUsekSeStejnymYNeboXZustaneNaSvemUseku()
+        {
+            Pripojeny p = new Pripojeny();
+            CaraSMrizkou(new Point(0, 0), new Point(100, 0), new Point(100, 50), new Point(200, 50), new Point(200, 0), new Point(300, 0))
+                .Pripoj(p, null, new Point(250, 0));
+            Blizko(new Point(250, 0), p.Bod);
+
+            CaraSMrizkou(new Point(0, 0), new Point(0, 100), new Point(50, 100), new Point(50, 200), new Point(0, 200), new Point(0, 300))
+                .Pripoj(p, null, new Point(0, 250));
+            Blizko(new Point(0, 250), p.Bod);
+        }
     }
 }

@@ -375,9 +375,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             }
                         }
                     }
-                    // For a horizontal segment only the Y value is compared, so a point outside
-                    // the segment's X span still counts as lying on the line.
-                    if (test.Y == p1.Y) return true;
+                    // For a horizontal segment the point must share its Y and lie within its X
+                    // span.
+                    if (test.Y == p1.Y && test.X >= Math.Min(p1.X, p2.X) && test.X <= Math.Max(p1.X, p2.X)) return true;
                 }
                 //případ, že se jedná o svislou přímku
                 else if (p1.X == p2.X)
@@ -404,9 +404,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             }
                         }
                     }
-                    // For a vertical segment only the X value is compared, so the Y span is not
-                    // checked.
-                    if (test.X == p1.X) return true;
+                    // For a vertical segment the point must share its X and lie within its Y span.
+                    if (test.X == p1.X && test.Y >= Math.Min(p1.Y, p2.Y) && test.Y <= Math.Max(p1.Y, p2.Y)) return true;
                 }
                 else
                 {
