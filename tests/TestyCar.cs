@@ -82,5 +82,16 @@ namespace VyvojovyDiagramProgramu.Testy
                 .Pripoj(p, null, new Point(0, 250));
             Blizko(new Point(0, 250), p.Bod);
         }
+
+        [Fact]
+        public void PripojeniNaSikmyUsekSledujeCaruPoPosunu()
+        {
+            Pripojeny p = new Pripojeny();
+            SlozenaCaraSMrizkou s = CaraSMrizkou(new Point(0, 0), new Point(100, 0), new Point(200, 100));
+            s.Pripoj(p, null, new Point(150, 50));
+            Blizko(new Point(150, 50), p.Bod);
+            s.ZmenitPozici(10, 20);
+            Blizko(new Point(160, 70), p.Bod);
+        }
     }
 }

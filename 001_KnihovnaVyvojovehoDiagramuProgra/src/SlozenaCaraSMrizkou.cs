@@ -305,10 +305,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                         }
                         else
                         {
-                            // On a diagonal segment the whole-line fraction is used as the
-                            // position within this segment, not the distance rozdil.
-                            Int32 vekteorXt = (Int32)Math.Round(this.Procento * (s2.X - s1.X) + s1.X);
-                            Int32 vektoryYt = (Int32)Math.Round(this.Procento * (s2.Y - s1.Y) + s1.Y);
+                            // On a diagonal segment the point lies rozdil along it, as a share
+                            // of the segment's length.
+                            Int32 vekteorXt = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.X - s1.X) + s1.X);
+                            Int32 vektoryYt = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.Y - s1.Y) + s1.Y);
                             pozadovanyBod.X = vekteorXt;
                             pozadovanyBod.Y = vektoryYt;
                         }
