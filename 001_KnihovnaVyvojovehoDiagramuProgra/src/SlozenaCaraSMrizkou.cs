@@ -332,9 +332,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         }
 
         /// <summary>
-        /// Returns true as soon as a segment contains the point on its line; indexUseku holds the
-        /// nearest horizontal or vertical segment whose span covers the point, or the last diagonal
-        /// whose bounding box contains it, and stays 0 when none qualifies.
+        /// Returns true as soon as a segment contains the point, with indexUseku holding that
+        /// segment; otherwise indexUseku holds the nearest horizontal or vertical segment whose span
+        /// covers the point, or the last diagonal whose bounding box contains it, and stays 0 when
+        /// none qualifies.
         /// </summary>
         private Boolean jeBodNaSlozeneCare(Point test, out Int32 indexUseku)
         {
@@ -431,9 +432,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                     Single q_testTest = test.Y - k * test.X;
 
                     // Both intercepts y - kx are rounded and compared, so the point passes when it
-                    // lies within about one pixel vertically of the infinite line.
-                    if (Math.Abs(Math.Round(q_testTest) - Math.Round(q_x1y1)) < 0.5)
+                    // lies within the segment's X span and within about one pixel vertically of
+                    // its line.
+                    if (test.X >= minX && test.X <= minX + sirka && Math.Abs(Math.Round(q_testTest) - Math.Round(q_x1y1)) < 0.5)
                     {
+                        indexUseku = i;
                         return true;
                     }
                 }
