@@ -93,5 +93,13 @@ namespace VyvojovyDiagramProgramu.Testy
             s.ZmenitPozici(10, 20);
             Blizko(new Point(160, 70), p.Bod);
         }
+
+        [Fact]
+        public void TrasaZeSpodkuDoLevaSRozmeryMaPraveUhly()
+        {
+            SlozenaCara cara = new SlozenaCara(new Point(100, 200), new Point(200, 120));
+            SlozenaCaraUkotvujici.Prizpusobit(Prizpusobeni.Dolni, Prizpusobeni.Levy, new Size(81, 40), new Size(81, 40), cara, new List<PointF>());
+            JenPraveUhly(cara, "Dolni -> Levy");
+        }
     }
 }

@@ -647,12 +647,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                                 // prvniPridruzena.Width / 2 + ImpMezera long. Width is an int, so
                                 // Width / 2 rounds down before the gap is added. Example: start
                                 // (100,200), end (200,120), Width 81, ImpMezera 20 gives max(50,
-                                // 40 + 20) = 60, so the bends are (100,220), (160,220), (130,120).
+                                // 40 + 20) = 60, so the bends are (100,220), (160,220), (160,120).
                                 // With Width 41 the floor is 40, and half of deltaX (50) is used
                                 // instead.
                                 var deltaX2 = System.Math.Max(deltaX / 2, prvniPridruzena.Width / 2 + ManazerSpojovani.ImpMezera);
                                 vlozeneBody.Add(new PointF(smerovaFunkce[0].X + deltaX2, smerovaFunkce[0].Y + ManazerSpojovani.ImpMezera));
-                                vlozeneBody.Add(new PointF(smerovaFunkce[0].X + deltaX2 / 2, smerovaFunkce[0].Y + deltaY));
+                                vlozeneBody.Add(new PointF(smerovaFunkce[0].X + deltaX2, smerovaFunkce[0].Y + deltaY));
                                 break;
                         }
                         break;
