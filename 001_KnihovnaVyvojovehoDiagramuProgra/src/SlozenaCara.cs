@@ -497,7 +497,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             // 10, delkaY = |50 - 90| = 40, so the line rises 20 above the stub
                             // before crossing horizontally by delkaX.
                             vlozeneBody.Add(new PointF(vlozeneBody.Last().X, vlozeneBody.Last().Y - delkaY / 2));
-                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X - delkaX, vlozeneBody.Last().Y));
+                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X + delkaX, vlozeneBody.Last().Y));
                             vlozeneBody.Add(new PointF(konec.X, konec.Y + mezera));
                             break;
                         case Prizpusobeni.Levy:
@@ -632,7 +632,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             // Example: pocatek.Y = 40, konec.Y = 100, mezera = 10: the stub ends
                             // at Y = 30, delkaY = |110 - 30| = 80, so the bend sits at Y = 70.
                             vlozeneBody.Add(new PointF(vlozeneBody.Last().X, vlozeneBody.Last().Y + delkaY / 2));
-                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X + delkaX / 2, vlozeneBody.Last().Y));
+                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X + delkaX, vlozeneBody.Last().Y));
                             vlozeneBody.Add(new PointF(konec.X, konec.Y + mezera));
                             break;
                         case Prizpusobeni.Levy:
@@ -870,7 +870,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             delkaX = Math.Abs(konec.X - pocatek.X);
                             delkaY = Math.Abs(konec.Y + mezera - (pocatek.Y - mezera));
                             vlozeneBody.Add(new PointF(vlozeneBody.Last().X, vlozeneBody.Last().Y - delkaY / 2));
-                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X + delkaX, vlozeneBody.Last().Y));
+                            vlozeneBody.Add(new PointF(vlozeneBody.Last().X - delkaX, vlozeneBody.Last().Y));
                             vlozeneBody.Add(new PointF(konec.X, konec.Y + mezera));
                             break;
                         case Prizpusobeni.Levy:
@@ -951,9 +951,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             vlozeneBody.Add(new PointF(konec.X, konec.Y + mezera));
                             break;
                         case Prizpusobeni.Levy:
-                            // Only one bend is added here: the start stub at pocatek.X - mezera
-                            // goes straight to konec.X - mezera on the end's Y. This is a straight
-                            // horizontal step only when both points share one Y.
+                            // The start stub at pocatek.X - mezera runs left on the start's Y to
+                            // konec.X - mezera, then up to the end's Y.
+                            vlozeneBody.Add(new PointF(konec.X - mezera, pocatek.Y));
                             vlozeneBody.Add(new PointF(konec.X - mezera, konec.Y));
                             break;
                     }
