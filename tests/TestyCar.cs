@@ -101,5 +101,22 @@ namespace VyvojovyDiagramProgramu.Testy
             SlozenaCaraUkotvujici.Prizpusobit(Prizpusobeni.Dolni, Prizpusobeni.Levy, new Size(81, 40), new Size(81, 40), cara, new List<PointF>());
             JenPraveUhly(cara, "Dolni -> Levy");
         }
+
+        [Fact]
+        public void TrasyCaryVeVsechKvadrantechMajiPraveUhly()
+        {
+            Type struktura = typeof(SlozenaCara).GetNestedType("StrukturaPrizpusobeni", BindingFlags.NonPublic);
+            MethodInfo nastav = typeof(SlozenaCara).GetMethod("NastavLomenouCaru", BindingFlags.NonPublic | BindingFlags.Static);
+            Prizpusobeni[] strany = { Prizpusobeni.Horni, Prizpusobeni.Pravy, Prizpusobeni.Dolni, Prizpusobeni.Levy };
+            foreach (Point konec in new[] { new Point(600, 200), new Point(600, 400), new Point(400, 400), new Point(400, 200) })
+                foreach (Prizpusobeni prvni in strany)
+                    foreach (Prizpusobeni druhy in strany)
+                    {
+                        SlozenaCara cara = new SlozenaCara(new Point(500, 300), konec);
+                        nastav.Invoke(null, new object[] { cara, Activator.CreateInstance(struktura, prvni, druhy),
+                            new Rectangle(konec.X - 50, konec.Y - 50, 100, 50), new Rectangle(450, 300, 100, 50) });
+                        JenPraveUhly(cara, konec + " " + prvni + " -> " + druhy);
+                    }
+        }
     }
 }

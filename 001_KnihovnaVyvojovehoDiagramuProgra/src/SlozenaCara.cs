@@ -489,6 +489,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             break;
                         case Prizpusobeni.Pravy:
                             vlozeneBody.Add(new PointF(konec.X + mezera, pocatek.Y - mezera));
+                            vlozeneBody.Add(new PointF(konec.X + mezera, konec.Y));
                             break;
                         case Prizpusobeni.Dolni:
                             delkaX = Math.Abs(konec.X - pocatek.X);
@@ -522,6 +523,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                             vlozeneBody.Add(new PointF(konec.X + mezera, konec.Y));
                             break;
                         case Prizpusobeni.Dolni:
+                            vlozeneBody.Add(new PointF(konec.X, pocatek.Y));
                             vlozeneBody.Add(new PointF(konec.X, konec.Y + mezera));
                             break;
                         case Prizpusobeni.Levy:
