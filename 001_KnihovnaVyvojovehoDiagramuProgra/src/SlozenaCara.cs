@@ -289,9 +289,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <param name="indexBodu">Poslední bod šipky, který reprezentuje úsek lomené trasy.</param>
         public void PridatSmer(int indexBodu)
         {
-            GraphicsPath trojuhelnik = vytvorSmer(indexBodu);
-            smer.Clear();
-            smer.AddRange(trojuhelnik.PathPoints);
+            using (GraphicsPath trojuhelnik = vytvorSmer(indexBodu))
+            {
+                smer.Clear();
+                smer.AddRange(trojuhelnik.PathPoints);
+            }
         }
 
         /// <summary>
@@ -359,11 +361,13 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void Vytvorit()
         {
             vytvorSlozenouCaru();
-            GraphicsPath trojuhelnik = new GraphicsPath();
-            if (smer.Count > 0)
+            using (GraphicsPath trojuhelnik = new GraphicsPath())
             {
-                trojuhelnik.AddLines(smer.ToArray());
-                SlozenaCaraPath.AddPath(trojuhelnik, false);
+                if (smer.Count > 0)
+                {
+                    trojuhelnik.AddLines(smer.ToArray());
+                    SlozenaCaraPath.AddPath(trojuhelnik, false);
+                }
             }
         }
 
