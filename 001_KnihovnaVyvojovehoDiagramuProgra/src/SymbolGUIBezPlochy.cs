@@ -369,7 +369,21 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
 			set
 			{
+				// The line listens to the diagram it belongs to, so it detaches or reattaches its ends
+				// when a symbol they hold is deleted or replaced there.
+				var stary = base.VyvojovyDiagram as VyvojovyDiagramGUI;
+				if (stary != null)
+				{
+					stary.NahrazeniSymbolu -= VyvojovyDiagram_NahrazeniSymbolu;
+					stary.VymazaniSymbolu -= VyvojovyDiagram_VymazaniSymbolu;
+				}
 				base.VyvojovyDiagram = value;
+				var novy = value as VyvojovyDiagramGUI;
+				if (novy != null)
+				{
+					novy.NahrazeniSymbolu += VyvojovyDiagram_NahrazeniSymbolu;
+					novy.VymazaniSymbolu += VyvojovyDiagram_VymazaniSymbolu;
+				}
 			}
 		}
 
