@@ -20,6 +20,19 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void TazeniRohuSKontrolouVelikostiZachovaPomerStran()
+        {
+            var symbol = (SymbolGUIPlocha)zpracovani();
+            symbol.KontrolovatVelikost = true;
+            // Zpracování má normu 25 x 16, šířce 100 tedy odpovídá výška 64.
+            symbol.Oblast = new Rectangle(100, 100, 100, 50);
+            symbol.ZmenitVelikost(bod(symbol, BodyMrizkyPlocha.PravyDolni), 25, 0);
+            Assert.Equal(new Rectangle(100, 100, 125, 80), symbol.Oblast);
+            symbol.ZmenitVelikost(bod(symbol, BodyMrizkyPlocha.LevyHorni), -25, 0);
+            Assert.Equal(new Rectangle(75, 84, 150, 96), symbol.Oblast);
+        }
+
+        [Fact]
         public void CaraSeOdpojiOdSymboluVymazanehoZDiagramu()
         {
             var diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());

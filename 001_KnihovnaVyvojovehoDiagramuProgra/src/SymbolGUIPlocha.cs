@@ -177,14 +177,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 				if (urceni == BodyMrizkyPlocha.LevyHorni || urceni == BodyMrizkyPlocha.LevyDolni)
 					newWidth = oblast.Width - dx;
 
-                                // Height is scaled by the ratio of the right-edge width, e.g.
-                                // width 100, height 50, dx 20 gives ratio 1.2 and height 60.
-                                float ratio = (float)(oblast.Width + dx) / oblast.Width;
+                                // Height is scaled by the ratio of the new width, e.g.
+                                // width 100, height 50, new width 120 gives ratio 1.2 and height 60.
+                                float ratio = newWidth / oblast.Width;
                                 int newHeight = (int)Math.Round(oblast.Height * ratio);
 
-                                // In this branch the computed width and height are passed in the
-                                // dx and dy parameters rather than as offsets.
-                                zmenitVelikostVolne(bod, (int)Math.Round(newWidth), newHeight);
+                                // The corner moves by dx and by the change of height, which goes
+                                // upwards for the top corners.
+                                int dh = newHeight - (int)Math.Round(oblast.Height);
+                                if (urceni == BodyMrizkyPlocha.LevyHorni || urceni == BodyMrizkyPlocha.PravyHorni) dh = -dh;
+                                zmenitVelikostVolne(bod, dx, dh);
 			}
 			else
 				zmenitVelikostVolne(bod, dx, dy);
