@@ -33,6 +33,17 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void PosunutyBlokMaMrizkuSymboluNaNoveOblasti()
+        {
+            IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
+            IPrimitivniBlok blok = diagram.Pridat(Norma.Symboly.Zpracovani, diagram.Spoje.Single());
+            blok.ZmenitPozici(40, 30);
+            Rectangle r = blok.Symbol.Oblast;
+            Assert.Equal(new PointF(r.Right, r.Bottom), bod(blok.Symbol, BodyMrizkyPlocha.PravyDolni).Pozice);
+            Assert.Equal(new PointF(r.Left, r.Top + r.Height / 2), bod(blok.Symbol, BodyMrizkyPlocha.LevaKotva).Pozice);
+        }
+
+        [Fact]
         public void CaraSeOdpojiOdSymboluVymazanehoZDiagramu()
         {
             var diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());

@@ -378,6 +378,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 				else
 				{
 					vytvorKresbuObjektu(gpWrapper.Kresba, value);
+					m.ReInicializuj();
 				}
 				// Sent with empty sizes so listeners only refresh, such as the text placement.
 				OnZmenaVelikosti(new ZmenaVelikostiEventArgs(Size.Empty, Size.Empty));
