@@ -66,9 +66,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 		/// </summary>
 		private void vytvor()
 		{
-                    // The rectangle starts at Pozice, not at the centre, so the shape is drawn
-                    // with its top-left corner at the old centre point.
-                    vytvorKresbuObjektu(gpWrapper.Kresba, new Rectangle(Pozice, NormaPix.Size));
+                    // The rectangle keeps the symbol's top-left corner, so only the size
+                    // changes.
+                    vytvorKresbuObjektu(gpWrapper.Kresba, new Rectangle(Oblast.Location, NormaPix.Size));
                     m.Inicializuj();
 		}
 
