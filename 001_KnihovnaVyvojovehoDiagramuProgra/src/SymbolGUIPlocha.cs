@@ -508,6 +508,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                         Matrix temp = m.Clone();
 			gpWrapper.Kresba.Transform(temp);
 			Mrizka.Transform(temp);
+			temp.Dispose();
 			aktualizujTexty();
 		}
 

@@ -66,6 +66,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             gp.AddPath(obe, true);
             gp.AddPath(zad, true);
             gp.CloseFigure();
+            obe.Dispose();
+            zad.Dispose();
         }
 
         public override IPrvekVyvojovehoDiagramu Prvek

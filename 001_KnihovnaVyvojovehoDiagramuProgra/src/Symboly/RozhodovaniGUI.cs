@@ -443,14 +443,15 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         {
             get {
 
-                GraphicsPath gp = new GraphicsPath();
+                using (GraphicsPath gp = new GraphicsPath())
+                {
+                    // The bounds cover both the bracket and the leader line, so the area changes
+                    // whenever the line is dragged.
+                    gp.AddPath(this.gpWrapper.Kresba, false);
+                    gp.AddPath(this.slozenaCara.SlozenaCaraSMrizkou.SlozenaCaraPath, false);
 
-                // The bounds cover both the bracket and the leader line, so the area changes
-                // whenever the line is dragged.
-                gp.AddPath(this.gpWrapper.Kresba, false);
-                gp.AddPath(this.slozenaCara.SlozenaCaraSMrizkou.SlozenaCaraPath, false);
-
-                return Rectangle.Round(gp.GetBounds()); 
+                    return Rectangle.Round(gp.GetBounds()); 
+                }
             }
             set {
                 // The old size is read before vytvor rebuilds the paths, because Oblast is
