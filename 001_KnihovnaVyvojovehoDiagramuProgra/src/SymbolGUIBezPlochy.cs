@@ -328,7 +328,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			{
 				// OffSetSmeru counts points back from the end, e.g. with 5 points and offset 1 the
 				// arrow goes on point 3; a negative value is rejected here.
-				if (OffSetSmeru < 0) throw new ArgumentOutOfRangeException("Nelze nastavit daný směr.", "OffSetSmeru");
+				if (OffSetSmeru < 0) throw new ArgumentOutOfRangeException("OffSetSmeru", "Nelze nastavit daný směr.");
 				slozenaCara.SlozenaCaraSMrizkou.PridatSmer(slozenaCara.SlozenaCaraSMrizkou.PocetBodu - 1 - OffSetSmeru);
 			}
 
