@@ -36,11 +36,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         /// </summary>
         private void vytvor()
         {
+            // Pozice reads cary[0], so it is taken from the lines from before the rebuild; before
+            // the first rebuild there are no lines and the symbol starts at the origin.
+            Point bod = cary[0] == null ? Point.Empty : Pozice;
             cary[0] = new SlozenaCara();
             cary[1] = new SlozenaCara();
 
-            // Pozice reads cary[0], so this relies on the lines from before the rebuild.
-            Point bod = Pozice;
             cary[0].PocatecniBod = bod;
             cary[0].KoncovyBod = new Point(bod.X + NormaPix.Width, bod.Y);
 

@@ -1,0 +1,44 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using KnihovnaVyvojovehoDiagramuProgramu;
+using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
+using KnihovnaVyvojovehoDiagramuProgramu.Symboly;
+using Xunit;
+
+namespace VyvojovyDiagramProgramu.Testy
+{
+    public class TestyCarovychSymbolu
+    {
+        /// <summary>
+        /// Připojený objekt, který si pamatuje bod, kam ho symbol naposledy přesunul.
+        /// </summary>
+        class Pripojeny : IPripojujici
+        {
+            public Point Bod;
+            public void Pripoj(IBodMrizky bodMrizky, Point bod, IPripojitelne pripojitelne) { }
+            public void ZrusPripojeni(IBodMrizky bod) { }
+            public bool JePripojen(IBodMrizky bod) { return true; }
+            public void Aktualizuj(IBodMrizky bodMrizky, Point bod) { Bod = bod; }
+            public bool LzePripojit(IBodMrizky bod) { return true; }
+        }
+
+        static void posun(ISymbol symbol, int dx, int dy)
+        {
+            using (var m = new Matrix())
+            {
+                m.Translate(dx, dy);
+                symbol.Transform(m);
+            }
+        }
+
+        [Fact]
+        public void NovaVelikostParalelnihoRezimuZachovaPozici()
+        {
+            var rezim = new ParalelniRezimGUI { NormaPix = new Rectangle(0, 0, 100, 20) };
+            rezim.Pozice = new Point(50, 70);
+            rezim.NormaPix = new Rectangle(0, 0, 120, 20);
+            Assert.Equal(new Point(50, 70), rezim.Pozice);
+        }
+    }
+}
