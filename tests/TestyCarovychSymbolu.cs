@@ -40,5 +40,13 @@ namespace VyvojovyDiagramProgramu.Testy
             rezim.NormaPix = new Rectangle(0, 0, 120, 20);
             Assert.Equal(new Point(50, 70), rezim.Pozice);
         }
+
+        [Fact]
+        public void UchytyParalelnihoRezimuOdpovidajiNovymCaram()
+        {
+            var rezim = new ParalelniRezimGUI { NormaPix = new Rectangle(0, 0, 100, 20) };
+            rezim.NormaPix = new Rectangle(0, 0, 120, 20);
+            Assert.Equal(new[] { new PointF(0, 0), new PointF(120, 0) }, rezim.Mrizka.BodyMrizky.Select(x => x.Pozice));
+        }
     }
 }

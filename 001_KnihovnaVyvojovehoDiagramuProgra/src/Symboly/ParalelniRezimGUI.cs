@@ -31,8 +31,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
         /// <summary>
         /// Rebuilds both lines from Pozice and the normalized size: the top line at Pozice, the
-        /// bottom one NormaPix.Height lower, both NormaPix.Width long. It then adds grip points to
-        /// the grid.
+        /// bottom one NormaPix.Height lower, both NormaPix.Width long. It then sets the grip points
+        /// of the grid anew.
         /// </summary>
         private void vytvor()
         {
@@ -327,7 +327,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             public override void Inicializuj()
             {
                 // Grip order matters: vyberBodMrizky returns index 0 as the start grip and index 1
-                // as the end grip.
+                // as the end grip, so the grips of the previous lines are cleared first.
+                BodyMrizky.Clear();
                 BodyMrizky.Add(new BodMrizky(BodyMrizkyBezPlochy.Pocatecni, pr.Pozice, null));
                 BodyMrizky.Add(new BodMrizky(BodyMrizkyBezPlochy.Koncovy, pr.cary[0].KoncovyBod, null));
             }
