@@ -48,5 +48,18 @@ namespace VyvojovyDiagramProgramu.Testy
             rezim.NormaPix = new Rectangle(0, 0, 120, 20);
             Assert.Equal(new[] { new PointF(0, 0), new PointF(120, 0) }, rezim.Mrizka.BodyMrizky.Select(x => x.Pozice));
         }
+
+        [Fact]
+        public void PripojeniNaKoncichCarParalelnihoRezimuZustanePoPosunu()
+        {
+            var rezim = new ParalelniRezimGUI { NormaPix = new Rectangle(0, 0, 100, 20) };
+            var vpravoNahore = new Pripojeny();
+            var vlevoDole = new Pripojeny();
+            ((IPripojitelne)rezim).Pripoj(vpravoNahore, null, new Point(100, 0));
+            ((IPripojitelne)rezim).Pripoj(vlevoDole, null, new Point(0, 20));
+            rezim.Pozice = new Point(10, 5);
+            Assert.Equal(new Point(110, 5), vpravoNahore.Bod);
+            Assert.Equal(new Point(10, 25), vlevoDole.Bod);
+        }
     }
 }

@@ -438,11 +438,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
                 }
                 else if (Bod.Y == paralelniRezim.cary[1].Pocatek.Y)
                 {
-                    // Connectors on the bottom line get 1 added, so one float encodes both the
-                    // line and the position along it. Example: Bod.X 150 on a line from 100 to 200
-                    // gives 1.5.
+                    // Connectors on the bottom line get 2 added, so one float encodes both the
+                    // line and the position along it, and the top line's right end (1) stays apart
+                    // from the bottom line's left end (2). Example: Bod.X 150 on a line from 100 to
+                    // 200 gives 2.5.
                     procento = (float)(Bod.X - paralelniRezim.cary[1].Pocatek.X) / (paralelniRezim.cary[1].Konec.X - paralelniRezim.cary[1].Pocatek.X);
-                    procento += 1;
+                    procento += 2;
                 }
                 else throw new Exception();
 
@@ -455,17 +456,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             {
                 Point bod = new Point();
 
-                // Values below 1 map back to the top line and the rest to the bottom line; this
-                // must mirror the +1 offset in SpocitejProcento. Example: 1.5 on a line from 100
+                // Values below 2 map back to the top line and the rest to the bottom line; this
+                // must mirror the +2 offset in SpocitejProcento. Example: 2.5 on a line from 100
                 // to 300 gives X = 200 on the bottom line.
-                if (Procento < 1)
+                if (Procento < 2)
                 {
                     bod.Y = paralelniRezim.cary[0].Pocatek.Y;
                     bod.X = (int)Math.Round(Procento * (paralelniRezim.cary[0].Konec.X - paralelniRezim.cary[0].Pocatek.X) + paralelniRezim.cary[0].Pocatek.X);
                 }
                 else
                 {
-                    float novyProcent = Procento - 1;
+                    float novyProcent = Procento - 2;
                     bod.Y = paralelniRezim.cary[1].Pocatek.Y;
                     bod.X = (int)Math.Round(novyProcent * (paralelniRezim.cary[1].Konec.X - paralelniRezim.cary[1].Pocatek.X) + paralelniRezim.cary[1].Pocatek.X);
                 }
