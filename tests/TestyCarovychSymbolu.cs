@@ -61,5 +61,14 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(new Point(110, 5), vpravoNahore.Bod);
             Assert.Equal(new Point(10, 25), vlevoDole.Bod);
         }
+
+        [Fact]
+        public void PosunVypustkyNezmeniVelikostTecek()
+        {
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };
+            Rectangle oblast = vypustka.Oblast;
+            posun(vypustka, 30, 40);
+            Assert.Equal(new Rectangle(oblast.X + 30, oblast.Y + 40, oblast.Width, oblast.Height), vypustka.Oblast);
+        }
     }
 }

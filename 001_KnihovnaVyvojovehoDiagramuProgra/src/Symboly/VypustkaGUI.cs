@@ -250,10 +250,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 		{
 			this.Mrizka.Transform(m);
 
-			// The size is passed through the matrix as a point, so scaling changes it and
-			// translation also shifts it. The three dots are then given that common size.
+			// The size is passed through the matrix as a point with the translation taken off
+			// again, so only scaling changes it. The three dots are then given that common size.
 			var src = new Point(s.Width, s.Height);
-			src = Point.Round(Matika.AplikujTransformacniMaticiNaBod(m, src));
+			src = Point.Round(PointF.Subtract(Matika.AplikujTransformacniMaticiNaBod(m, src), new SizeF(m.OffsetX, m.OffsetY)));
 			s.Width = src.X;
 			s.Height = src.Y;
 			for (int i = 1; i < tecky.Length - 1; i++)
