@@ -70,5 +70,18 @@ namespace VyvojovyDiagramProgramu.Testy
             posun(vypustka, 30, 40);
             Assert.Equal(new Rectangle(oblast.X + 30, oblast.Y + 40, oblast.Width, oblast.Height), vypustka.Oblast);
         }
+
+        [Fact]
+        public void PoziceVypustkySledujePosun()
+        {
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };
+            Point pozice = vypustka.Pozice;
+            PointF pocatek = vypustka.PocatecniBodMrizky.Pozice;
+            posun(vypustka, 30, 40);
+            vypustka.ZmenitPozici(10, 0);
+            Assert.Equal(new Point(pozice.X + 40, pozice.Y + 40), vypustka.Pozice);
+            vypustka.Pozice = pozice;
+            Assert.Equal(pocatek, vypustka.PocatecniBodMrizky.Pozice);
+        }
     }
 }

@@ -140,10 +140,13 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			{
 				case BodyMrizkyBezPlochy.Pocatecni:
 					zmenaVelikosti(bod, dx, dy);
+					// The virtual slot around the end grid point moves with it, so Pozice follows.
+					tecky[0].Offset(dx, dy);
 					OnZmenaVelikosti(new ZmenaVelikostiEventArgs(System.Drawing.Size.Empty, System.Drawing.Size.Empty));
 					break;
 				case BodyMrizkyBezPlochy.Koncovy:
 					zmenaVelikosti(bod, dx, dy);
+					tecky[tecky.Length - 1].Offset(dx, dy);
 					OnZmenaVelikosti(new ZmenaVelikostiEventArgs(System.Drawing.Size.Empty, System.Drawing.Size.Empty));
 					break;
 				default:
@@ -251,12 +254,13 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			this.Mrizka.Transform(m);
 
 			// The size is passed through the matrix as a point with the translation taken off
-			// again, so only scaling changes it. The three dots are then given that common size.
+			// again, so only scaling changes it. All five slots, the virtual ones included, are
+			// then moved and given that common size, so Pozice follows the symbol.
 			var src = new Point(s.Width, s.Height);
 			src = Point.Round(PointF.Subtract(Matika.AplikujTransformacniMaticiNaBod(m, src), new SizeF(m.OffsetX, m.OffsetY)));
 			s.Width = src.X;
 			s.Height = src.Y;
-			for (int i = 1; i < tecky.Length - 1; i++)
+			for (int i = 0; i < tecky.Length; i++)
 			{
 				tecky[i].Location = Point.Round(Matika.AplikujTransformacniMaticiNaBod(m, tecky[i].Location));
 				tecky[i].Size = s;
