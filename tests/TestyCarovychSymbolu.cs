@@ -83,5 +83,14 @@ namespace VyvojovyDiagramProgramu.Testy
             vypustka.Pozice = pozice;
             Assert.Equal(pocatek, vypustka.PocatecniBodMrizky.Pozice);
         }
+
+        [Fact]
+        public void NovaVelikostVypustkyObnoviKoncoveBody()
+        {
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };
+            vypustka.NormaPix = new Rectangle(0, 0, 12, 90);
+            Assert.Equal(2, vypustka.Mrizka.BodyMrizky.Count());
+            Assert.True(vypustka.KoncovyBodMrizky.Pozice.Y > vypustka.Oblast.Bottom);
+        }
     }
 }

@@ -490,6 +490,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
 			public override void Inicializuj()
 			{
+				// The end grid points of the previous size are dropped, so the grid always holds
+				// just the start and the end.
+				this.BodyMrizky.Clear();
 				this.BodyMrizky.Add(new BodMrizky(BodyMrizkyBezPlochy.Pocatecni, PomocneMetody.Stred(vypustka.tecky[0]), null));
 				this.BodyMrizky.Add(new BodMrizky(BodyMrizkyBezPlochy.Koncovy, PomocneMetody.Stred(vypustka.tecky[vypustka.tecky.Length - 1]), null));
 				// The anchor of each end grid point is its own rounded current position, read when
