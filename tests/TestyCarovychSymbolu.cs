@@ -85,6 +85,15 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
+        public void NovaVelikostVypustkyZachovaPozici()
+        {
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };
+            vypustka.Pozice = new Point(50, 70);
+            vypustka.NormaPix = new Rectangle(0, 0, 12, 90);
+            Assert.Equal(new Point(50, 70), vypustka.Pozice);
+        }
+
+        [Fact]
         public void NovaVelikostVypustkyObnoviKoncoveBody()
         {
             var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };

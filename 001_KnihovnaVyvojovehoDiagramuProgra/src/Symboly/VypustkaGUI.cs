@@ -338,9 +338,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			var p = this.Pozice;
 			for (int i = 1; i < tecky.Length - 1; i++)
 			{
-				// Example: NormaPix height 60 gives dots 10 high at y offsets 20, 40 and 60 from
-				// the position.
-				tecky[i] = new Rectangle(p.X, p.Y + i * NormaPix.Height / 3, NormaPix.Width, NormaPix.Height / 6);
+				// Example: NormaPix height 60 gives dots 10 high at y offsets 10, 30 and 50 from
+				// the position, so slot 0 before the first dot starts at the position itself.
+				tecky[i] = new Rectangle(p.X, p.Y + (2 * i - 1) * NormaPix.Height / 6, NormaPix.Width, NormaPix.Height / 6);
 			}
 			s = tecky[1].Size;
 			// Slots 0 and 4 are one dot height before the first dot and after the last, which
