@@ -101,5 +101,15 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(2, vypustka.Mrizka.BodyMrizky.Count());
             Assert.True(vypustka.KoncovyBodMrizky.Pozice.Y > vypustka.Oblast.Bottom);
         }
+
+        [Fact]
+        public void KopieKresbyVypustkyObsahujeJenTecky()
+        {
+            using (GraphicsPath prazdna = new VypustkaGUI().KopieKresby)
+                Assert.Equal(0, prazdna.PointCount);
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60) };
+            using (GraphicsPath kresba = vypustka.KopieKresby)
+                Assert.Equal(vypustka.Oblast, Rectangle.Round(kresba.GetBounds()));
+        }
     }
 }

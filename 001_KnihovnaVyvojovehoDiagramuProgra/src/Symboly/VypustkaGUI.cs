@@ -277,9 +277,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			get
 			{
 				GraphicsPath gp = new GraphicsPath();
-				foreach (var item in tecky)
+				// Only the three drawn dots are copied, and those with no area are skipped as in
+				// kresli.
+				for (int i = 1; i < tecky.Length - 1; i++)
 				{
-					gp.AddPie(item, 0, 360);
+					if (tecky[i].Width > 0 && tecky[i].Height > 0)
+						gp.AddPie(tecky[i], 0, 360);
 				}
 				return gp;
 			}
