@@ -221,12 +221,13 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 		public override bool JeBodNaObrysu(Point point)
 		{
 			gp.Reset();
-			foreach (var tecka in tecky)
+			// Only the three drawn dots count, the virtual end slots are skipped.
+			for (int i = 1; i < tecky.Length - 1; i++)
 			{
 				// Dots with no area are skipped, because an arc on an empty rectangle cannot be
 				// added to the path.
-				if (tecka.Height > 0 && tecka.Width > 0)
-					gp.AddArc(tecka, 0, 360);
+				if (tecky[i].Height > 0 && tecky[i].Width > 0)
+					gp.AddArc(tecky[i], 0, 360);
 			}
 			return gp.IsOutlineVisible(point, Pens.Black);
 		}
