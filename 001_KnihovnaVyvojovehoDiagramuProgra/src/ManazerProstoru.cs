@@ -320,7 +320,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             Rectangle[,] oblasti = new Rectangle[radku, sloupcu];
 
             // The gap is taken from every cell, and each cell is shifted by half a gap. With width
-            // 100, 2 columns and gap 10, cells are 40 wide and start at 5 and 45.
+            // 100, 2 columns and gap 10, cells are 40 wide and start at 5 and 55.
             int x = oblast.X, y = oblast.Y,
                 sirka = oblast.Width / sloupcu - mezera,
                 vyska = oblast.Height / radku - mezera;
@@ -330,8 +330,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 for (int j = 0; j < sloupcu; j++)
                 {
                     ref Rectangle o = ref oblasti[i, j];
-                    o = new Rectangle(mezera / 2 + x + j * sirka,
-                                      mezera / 2 + y + i * vyska,
+                    o = new Rectangle(mezera / 2 + x + j * (sirka + mezera),
+                                      mezera / 2 + y + i * (vyska + mezera),
                                       sirka, vyska);
                 }
             }

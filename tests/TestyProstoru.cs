@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Linq;
+using KnihovnaVyvojovehoDiagramuProgramu;
+using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
+using Xunit;
+using static VyvojovyDiagramProgramu.Testy.TestyKodu;
+
+namespace VyvojovyDiagramProgramu.Testy
+{
+    public class TestyProstoru
+    {
+        IVyvojovyDiagram diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
+
+        [Fact]
+        public void RozdelOblastOddeliBunkyMezerou()
+        {
+            Rectangle[,] bunky = ManazerProstoru.RozdelOblast(2, 2, new Rectangle(0, 0, 100, 100), 10);
+            Assert.Equal(new Rectangle(55, 5, 40, 40), bunky[0, 1]);
+            Assert.Equal(new Rectangle(5, 55, 40, 40), bunky[1, 0]);
+        }
+    }
+}
