@@ -18,5 +18,14 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(new Rectangle(55, 5, 40, 40), bunky[0, 1]);
             Assert.Equal(new Rectangle(5, 55, 40, 40), bunky[1, 0]);
         }
+
+        [Fact]
+        public void NormalaJeKolmaKVektoru()
+        {
+            Point vektor = new Point(2, 3);
+            Point normala = Matika.Normala(vektor);
+            Assert.Equal(0, Matika.SkalarniSoucin(vektor, normala));
+            Assert.Equal(Matika.Vzdalenost(Point.Empty, vektor), Matika.Vzdalenost(Point.Empty, normala));
+        }
     }
 }

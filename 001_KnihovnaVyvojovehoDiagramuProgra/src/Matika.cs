@@ -82,8 +82,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <returns>Normálový vektor daného vektoru</returns>
         public static Point Normala(Point vektor)
         {
-            // Only the X component is negated; (2,3) becomes (-2,3).
-            return new Point(-vektor.X, vektor.Y);
+            // The vector is turned by a right angle; (2,3) becomes (-3,2).
+            return new Point(-vektor.Y, vektor.X);
         }
 
         /// <summary>
@@ -92,10 +92,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <param name="vektorA">Vektor A</param>
         /// <param name="vektorB">Vektor B</param>
         /// <returns>Vektorový součin</returns>
-        public static Point VektorovySoucin(Point vektorA, Point vektorB)
+        public static int VektorovySoucin(Point vektorA, Point vektorB)
         {
-            // Returns the two cross terms separately; for example (1,2) and (3,4) give (4,-6).
-            return new Point(vektorA.X * vektorB.Y, -(vektorA.Y * vektorB.X));
+            // The two cross terms are subtracted; for example (1,2) and (3,4) give 4 - 6 = -2.
+            return vektorA.X * vektorB.Y - vektorA.Y * vektorB.X;
         }
 	}
 }
