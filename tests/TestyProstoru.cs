@@ -27,5 +27,14 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(0, Matika.SkalarniSoucin(vektor, normala));
             Assert.Equal(Matika.Vzdalenost(Point.Empty, vektor), Matika.Vzdalenost(Point.Empty, normala));
         }
+
+        [Fact]
+        public void UmisteniOblastiDavaLevyHorniRohVystredene()
+        {
+            Rectangle oblast = new Rectangle(40, 60, 60, 30);
+            Point roh = ManazerProstoru.UmisteniOblasti(new Rectangle(100, 100, 20, 10), oblast);
+            Assert.Equal(new Point(60, 70), roh);
+            Assert.Equal(PomocneMetody.Stred(oblast), PomocneMetody.Stred(new Rectangle(roh, new Size(20, 10))));
+        }
     }
 }

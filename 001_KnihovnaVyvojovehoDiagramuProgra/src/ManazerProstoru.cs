@@ -421,10 +421,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <returns>Souřadnice bodu, který představuje levý horní roh, pro oblastUmistovana</returns>
         public static Point UmisteniOblasti(Rectangle oblastUmistovana, Rectangle oblast)
         {
-            // The result is the difference of the two centres, an offset rather than an absolute
-            // corner. Centres (50,50) and (20,10) give (30,40).
+            // The placed area's corner moves by the difference of the two centres.
             Point pUmistovana = PomocneMetody.Stred(oblastUmistovana), p = PomocneMetody.Stred(oblast);
-            return new Point(p.X - pUmistovana.X, p.Y - pUmistovana.Y);
+            return new Point(oblastUmistovana.X + p.X - pUmistovana.X, oblastUmistovana.Y + p.Y - pUmistovana.Y);
         }
         public static void Rozloz(Rectangle vOblasti, int mezera, params Rectangle[] oblasti)
         {
