@@ -36,5 +36,13 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(new Point(60, 70), roh);
             Assert.Equal(PomocneMetody.Stred(oblast), PomocneMetody.Stred(new Rectangle(roh, new Size(20, 10))));
         }
+
+        [Fact]
+        public void ObsazenyProstorSMezerouNerosteNapricRozlozeni()
+        {
+            Size[] oblasti = { new Size(10, 20), new Size(10, 20), new Size(10, 20) };
+            Assert.Equal(new Size(10, 75), ManazerProstoru.VypocitejObsazenyProstor(oblasti, Rozlozeni.Svisle, 5));
+            Assert.Equal(new Size(45, 20), ManazerProstoru.VypocitejObsazenyProstor(oblasti, Rozlozeni.Vodorovne, 5));
+        }
     }
 }

@@ -102,8 +102,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         }
 
         /// <summary>
-        /// The gap is added once for each item on both axes. Three items 10x20 laid out Svisle with
-        /// gap 5 give height 75 and width 30, because the width also grows by 5 per item.
+        /// The gap is added once for each item along the layout; across it the largest item counts.
+        /// Three items 10x20 laid out Svisle with gap 5 give height 75 and width 10.
         /// </summary>
         public static Size VypocitejObsazenyProstor(IEnumerable<Size> oblasti, Rozlozeni rozlozeni, int mezera = 0)
         {
@@ -115,7 +115,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                     {
                         Size s = oblast;
                         size.Height += s.Height + mezera;
-                        size.Width = Math.Max(size.Width, s.Width) + mezera;
+                        size.Width = Math.Max(size.Width, s.Width);
                     }
                     break;
                 case Rozlozeni.Vodorovne:
@@ -123,7 +123,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                     {
                         Size s = oblast;
                         size.Width += s.Width + mezera;
-                        size.Height = Math.Max(size.Height, s.Height) + mezera;
+                        size.Height = Math.Max(size.Height, s.Height);
                     }
                     break;
                 default:
