@@ -44,5 +44,34 @@ namespace VyvojovyDiagramProgramu.Testy
             Assert.Equal(new Size(10, 75), ManazerProstoru.VypocitejObsazenyProstor(oblasti, Rozlozeni.Svisle, 5));
             Assert.Equal(new Size(45, 20), ManazerProstoru.VypocitejObsazenyProstor(oblasti, Rozlozeni.Vodorovne, 5));
         }
+
+        [Fact]
+        public void VolnyProstorPrazdnehoBlokuJeCelyBlok()
+        {
+            var vetveni = (IBlokNeuplneVetveni)diagram.Pridat(StrukturyDiagramu.StrukturovanyBlokVetveniNeuplne, diagram.Spoje.First());
+            IBlok posloupnost = vetveni.Posloupnost;
+            Assert.Equal(posloupnost.Oblast, ManazerProstoru.VolnyProstor(posloupnost, PomocneMetody.Stred(posloupnost.Oblast)));
+        }
+
+        [Fact]
+        public void VolnyProstorKonciUSouseduAUOkrajeBloku()
+        {
+            // Start, x, y, Konec pod sebou v bloku programu.
+            IPrimitivniBlok x = Prikaz(diagram, diagram.Spoje.First(), "x := 1");
+            IPrimitivniBlok y = Prikaz(diagram, diagram.Spoje.Single(s => s.Prvni == x), "y := 2");
+            IBlok program = x.RodicovskyBlok, start = diagram.Spoje.First().Prvni, konec = diagram.Spoje.Single(s => s.Prvni == y).Druhy;
+            Rectangle o = program.Oblast;
+
+            // Pod bodem u spodního okraje už není žádný soused, jen x nad ním.
+            Point bod = new Point(o.Left + o.Width / 2, o.Bottom - 1);
+            Assert.Equal(Rectangle.FromLTRB(o.Left, y.Oblast.Bottom, o.Right, o.Bottom), ManazerProstoru.VolnyProstor(program, bod));
+
+            // x vlevo a y vpravo od bodu, Start nad ním a Konec pod ním.
+            bod = new Point(o.Left + o.Width / 2, start.Oblast.Bottom + 40);
+            x.Oblast = new Rectangle(o.Left, bod.Y - 10, 20, 20);
+            y.Oblast = new Rectangle(o.Right - 20, bod.Y - 10, 20, 20);
+            Assert.Equal(Rectangle.FromLTRB(x.Oblast.Right, start.Oblast.Bottom, y.Oblast.Left, konec.Oblast.Top),
+                ManazerProstoru.VolnyProstor(program, bod));
+        }
     }
 }

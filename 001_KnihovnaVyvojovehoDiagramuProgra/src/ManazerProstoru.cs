@@ -293,17 +293,23 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // The first four nearest blocks in order set the top, right, bottom and left edge of
             // the free space; missing ones keep the parent's edge.
             List<IBlok> bloky = VyvojovyDiagramGUI.NejblizsiOkolo<IBlok>(nadrazenyBlok.BlokyVBloku, aktualniPozice).ToList();
-            if (bloky.Count == 0) return Rectangle.Empty;
+            if (bloky.Count == 0) return nadrazenyBlok.Oblast;
             int x = nadrazenyBlok.Oblast.X, y = nadrazenyBlok.Oblast.Y, width = nadrazenyBlok.Oblast.Width, height = nadrazenyBlok.Oblast.Height;
 
             if (bloky.Count > 0)
+            {
+                height -= bloky[0].Oblast.Bottom - y;
                 y = bloky[0].Oblast.Bottom;
+            }
             if (bloky.Count > 1)
                 width = bloky[1].Oblast.Left - x;
             if (bloky.Count > 2)
                 height = bloky[2].Oblast.Top - y;
             if (bloky.Count > 3)
+            {
+                width -= bloky[3].Oblast.Right - x;
                 x = bloky[3].Oblast.Right;
+            }
 
             return new Rectangle(x, y, width, height);
         }
