@@ -166,9 +166,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <returns>Nejmenší oblast, která pokrývá všechny oblasti z parametru.</returns>
         public static Rectangle VypocitejObsazenyProstor(IEnumerable<Rectangle> oblasti)
         {
-            // The maxima start at 0, so when all areas lie at negative coordinates the result
-            // reaches to 0. An empty input gives an area starting at int.MaxValue.
-            int leftMin = int.MaxValue, rightMax = 0, topMin = int.MaxValue, botMax = 0;
+            // An empty input gives an area starting at int.MaxValue.
+            int leftMin = int.MaxValue, rightMax = int.MinValue, topMin = int.MaxValue, botMax = int.MinValue;
             foreach (Rectangle oblast in oblasti)
             {
                 Rectangle o = oblast;
