@@ -73,9 +73,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // nejbližší bod
             Rozhrani.IBodMrizky nejblizsiBodMrizky = null;
 
-            // This is null when the component's grid is not anchorable, and the loop below then
-            // throws a NullReferenceException on the first grid point before the later null checks
-            // are reached.
+            // This is null when the component's grid is not anchorable; the loop below then finds
+            // no anchor point and the outline attachment below is tried instead.
             Rozhrani.IUkotvitelne ukotvitelne = komponenta.Mrizka as Rozhrani.IUkotvitelne;
 
             // najdi nejbližší kotevní bod
@@ -83,7 +82,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             {
                 // Only the first anchor point whose area contains the point is used, not the
                 // geometrically nearest one.
-                if (ukotvitelne.JeKotvici(bm))                  // hledáme pouze kotvící body
+                if (ukotvitelne != null && ukotvitelne.JeKotvici(bm))                  // hledáme pouze kotvící body
                     if (bm.JeBodUvnitr(bod))        // je currentPoint uvnitř?
                     {
                         nejblizsiBodMrizky = bm;
