@@ -141,15 +141,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			if (!this.PodminkyPredOdpojenim(bod))
 				throw new Exception();
 
-			// Attachment is only released when an anchoring strategy exists and the point is not
-			// anchored; with a null ukotvujici nothing is released.
-			if (ukotvujici != null)
-				if (ukotvujici.JeUkotven(bod))
-					ukotvujici.ZrusUkotveni(bod);
-				else
-					if (pripojujici != null)
-						if (pripojujici.JePripojen(bod))
-							pripojujici.ZrusPripojeni(bod);
+			// An anchored point is released from its anchor, any other point from its attachment,
+			// also when there is no anchoring strategy.
+			if (ukotvujici != null && ukotvujici.JeUkotven(bod))
+				ukotvujici.ZrusUkotveni(bod);
+			else
+				if (pripojujici != null)
+					if (pripojujici.JePripojen(bod))
+						pripojujici.ZrusPripojeni(bod);
 		}
 
         /// <summary>
@@ -158,16 +157,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <returns>Zda je připojen</returns>
         public bool JePripojen(Rozhrani.IBodMrizky bodMrizky)
         {
-            // Attachment is only checked inside this block, so without an anchoring strategy the
-            // result is always false.
+            // Anchoring and attachment are checked each on its own, so either strategy alone is
+            // enough.
             if (ukotvujici != null) {
                 if (ukotvujici.JeUkotven(bodMrizky))
                     return true;
-
-                if (pripojujici != null)
-                    if (pripojujici.JePripojen(bodMrizky))
-                        return true;
             }
+
+            if (pripojujici != null)
+                if (pripojujici.JePripojen(bodMrizky))
+                    return true;
 
             return false;
         }
