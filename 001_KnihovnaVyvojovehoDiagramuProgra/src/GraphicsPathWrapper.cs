@@ -31,8 +31,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         #region ISerializable Members
 
         /// <summary>
-        /// If either value is absent, as for an empty path, the error is swallowed and Kresba stays
-        /// null.
+        /// If either value is absent, as for an empty path, Kresba is an empty path; any other
+        /// error is passed on.
         /// </summary>
         public GraphicsPathWrapper(SerializationInfo info, StreamingContext context)
         {
@@ -45,16 +45,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 typy = (byte[])info.GetValue("typy", typeof(byte[]));
                 Kresba = new GraphicsPath(body, typy);
             }
-            catch
+            catch (SerializationException)
             {
+                Kresba = new GraphicsPath();
             }
         }
 
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            // An empty path writes nothing, so deserializing it gives a null Kresba rather than an
-            // empty path.
+            // An empty path writes nothing, and deserializing that gives an empty path again.
             if (Kresba.PointCount > 0)
             {
                 info.AddValue("body kresby", Kresba.PathPoints);
