@@ -26,16 +26,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <param name="ukotveni">Delegát, pro ukotvení</param>
         public BodMrizky(object urceni, PointF pozice, Rozhrani.UkotveniCallback ukotveni = null)
         {
-            // Urceni is set before Pozice so the area computed by the Pozice setter uses the
-            // current width.
+            // The width is set before Pozice so the area computed by the Pozice setter uses it; a
+            // later width change does not recompute Oblast until Pozice is set again.
+            Sirka = 10;
             Urceni = urceni;
             Pozice = pozice;
             Ukotveni = ukotveni;
-
-            // The width is set after Pozice, so the area built in the constructor used the width
-            // in effect at that moment; a later width change does not recompute Oblast until
-            // Pozice is set again.
-            Sirka = 10;
         }
 
         /// <summary>
