@@ -148,7 +148,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 // throws.
                 if(x > RozmerOsyX || y > RozmerOsyY || x < 0 || y < 0)
                     throw new Exception();
-                return new Point(vd.MmToPix(x) * VzdalenostBoduMrizky, vd.MmToPix(y) * VzdalenostBoduMrizky);
+                return new Point(vd.MmToPix(x * VzdalenostBoduMrizky), vd.MmToPix(y * VzdalenostBoduMrizky));
             }
         }
 
@@ -222,8 +222,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             int zbyvajiciPrumermiluX = mmX % VzdalenostBoduMrizky;
             int zbyvajiciPrumermiluY = mmY % VzdalenostBoduMrizky;
 
-            // For an odd spacing the half is rounded; for example 5 gives 2.5, which rounds to 2.
-            float polovinaVzdalenosti = (float)Math.Round((float)(VzdalenostBoduMrizky / 2.0f));
+            // For an odd spacing the half is rounded up; for example 5 gives 2.5, which rounds to 3,
+            // so 12 mm goes to 10 and 13 mm to 15.
+            float polovinaVzdalenosti = (float)Math.Round((float)(VzdalenostBoduMrizky / 2.0f), MidpointRounding.AwayFromZero);
             if (zbyvajiciPrumermiluX < polovinaVzdalenosti)
                 mmX -= zbyvajiciPrumermiluX;
             else
@@ -242,10 +243,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             float mmX = (float)Math.Round(vd.PixToMm(bod.X));
             float mmY = (float)Math.Round(vd.PixToMm(bod.Y));
 
-            // The index is truncated, not rounded; for example 19 mm with a 10 mm spacing gives
-            // index 1.
-            int indexMrizkyX = (int)(mmX / VzdalenostBoduMrizky);
-            int indexMrizkyY = (int)(mmY / VzdalenostBoduMrizky);
+            // The index is rounded to the nearest grid line; for example 19 mm with a 10 mm spacing
+            // gives index 2.
+            int indexMrizkyX = (int)Math.Round(mmX / VzdalenostBoduMrizky, MidpointRounding.AwayFromZero);
+            int indexMrizkyY = (int)Math.Round(mmY / VzdalenostBoduMrizky, MidpointRounding.AwayFromZero);
 
             return new Point(indexMrizkyX, indexMrizkyY);
         }
