@@ -76,6 +76,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 }
 
             }
+            pr.Dispose();
+            brush.Dispose();
+            sf.Dispose();
         }
 
         private void kresliVodorovnePravitko(Graphics grfx, RectangleF r)
@@ -104,6 +107,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 }
 
             }
+            pr.Dispose();
+            brush.Dispose();
+            sf.Dispose();
         }
 
         public void Kresli(System.Drawing.Graphics grfx, System.Drawing.Pen pero, System.Drawing.Brush stetec)
