@@ -111,5 +111,16 @@ namespace VyvojovyDiagramProgramu.Testy
             using (GraphicsPath kresba = vypustka.KopieKresby)
                 Assert.Equal(vypustka.Oblast, Rectangle.Round(kresba.GetBounds()));
         }
+
+        [Fact]
+        public void VypustkaSeOdpojiOdSpojniceVymazaneZDiagramu()
+        {
+            var diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
+            var spojnice = new SpojniceGUI { NormaPix = new Rectangle(0, 0, 0, 100), VyvojovyDiagram = diagram };
+            var vypustka = new VypustkaGUI { NormaPix = new Rectangle(0, 0, 12, 60), VyvojovyDiagram = diagram };
+            vypustka.Pripoj(vypustka.PocatecniBodMrizky, spojnice, new Point(0, 50));
+            diagram.Odebrat(spojnice);
+            Assert.Null(vypustka.Prvni);
+        }
     }
 }

@@ -375,10 +375,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			{
 				if (this.VyvojovyDiagram != null)
 				{
+					((VyvojovyDiagramGUI)this.VyvojovyDiagram).NahrazeniSymbolu -= VyvojovyDiagram_NahrazeniSymbolu;
+					((VyvojovyDiagramGUI)this.VyvojovyDiagram).VymazaniSymbolu -= VyvojovyDiagram_VymazaniSymbolu;
 				}
 				base.VyvojovyDiagram = value;
 				if (this.VyvojovyDiagram != null)
 				{
+					((VyvojovyDiagramGUI)this.VyvojovyDiagram).NahrazeniSymbolu += VyvojovyDiagram_NahrazeniSymbolu;
+					((VyvojovyDiagramGUI)this.VyvojovyDiagram).VymazaniSymbolu += VyvojovyDiagram_VymazaniSymbolu;
 				}
 			}
 		}
