@@ -73,7 +73,7 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
-        public void AdapterBezUkotvovaniVidiPripojeni()
+        public void AdapterBezUkotvovaniVidiAOdpojiPripojeni()
         {
             var pripojujici = new Pripojujici();
             var adapter = new Adapter(pripojujici);
@@ -81,15 +81,6 @@ namespace VyvojovyDiagramProgramu.Testy
             pripojujici.Pripojene.Add(bod);
             Assert.True(adapter.JePripojen(bod));
             Assert.False(adapter.PodminkyPredPripojenim(bod, new ZpracovaniGUI()));
-        }
-
-        [Fact]
-        public void AdapterBezUkotvovaniOdpojiPripojeni()
-        {
-            var pripojujici = new Pripojujici();
-            var adapter = new Adapter(pripojujici);
-            var bod = new BodMrizky(BodyMrizkyBezPlochy.Pocatecni, new PointF(10, 10));
-            pripojujici.Pripojene.Add(bod);
             adapter.Odpoj(bod);
             Assert.False(pripojujici.JePripojen(bod));
         }
