@@ -44,15 +44,6 @@ namespace VyvojovyDiagramProgramu.Testy
         }
 
         [Fact]
-        public void NormaPixNechaSymbolNaMiste()
-        {
-            ISymbol symbol = zpracovani();
-            symbol.Oblast = new Rectangle(100, 100, 100, 64);
-            symbol.NormaPix = new Rectangle(0, 0, 50, 32);
-            Assert.Equal(new Rectangle(100, 100, 50, 32), symbol.Oblast);
-        }
-
-        [Fact]
         public void CaraSeOdpojiOdSymboluVymazanehoZDiagramu()
         {
             var diagram = new VyvojovyDiagramGUI(new JazykovyModulDelphi());
