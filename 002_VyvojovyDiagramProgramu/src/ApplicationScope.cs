@@ -10,7 +10,7 @@ namespace VyvojovyDiagramProgramu
         /// A named mutex serializes appends across processes that share the log file, not just
         /// threads.
         /// </summary>
-        Mutex m = new Mutex(false, "LogErrorMutex");
+        Mutex mutex = new Mutex(false, "LogErrorMutex");
         /// <summary>
         /// The path is fixed when the object is created; a later change of current directory does
         /// not move the log.
@@ -20,14 +20,14 @@ namespace VyvojovyDiagramProgramu
         public void Log(String message)
         {
             // Release sits in finally so a failed write never leaves the mutex held.
-            m.WaitOne();
+            mutex.WaitOne();
             try {
                 using (StreamWriter outputFile = new StreamWriter(filename, true)) {
                     outputFile.WriteLine(message);
                 }
             } 
             finally {
-                m.ReleaseMutex();
+                mutex.ReleaseMutex();
             }
         }
         string info(){ return DateTime.Now.ToString();}
@@ -35,7 +35,7 @@ namespace VyvojovyDiagramProgramu
 
     class ApplicationScope
     {
-        static ApplicationScope sm_pInstance;  // static instance of the singleton
+        static ApplicationScope instance;  // static instance of the singleton
         LogError log = new LogError();
         ApplicationScope()
         {
@@ -49,8 +49,8 @@ namespace VyvojovyDiagramProgramu
         /// Lazy creation without locking; concurrent first calls can create separate instances.
         /// </summary>
         public static ApplicationScope GetInstance() {
-            if (sm_pInstance == null) { sm_pInstance = new ApplicationScope(); }
-            return sm_pInstance;
+            if (instance == null) { instance = new ApplicationScope(); }
+            return instance;
         }
 
         public void Log(String message) { log.Log(message); }
