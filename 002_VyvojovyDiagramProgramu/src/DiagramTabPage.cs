@@ -27,9 +27,6 @@ namespace VyvojovyDiagramProgramu
             Controls.Add(panel_v_d); //dát jako první element do tabControlu
             Name = text;
             AutoScroll = true;
-            // Read only for its side effect of touching the connection manager; the value is not
-            // used here.
-            int imp_mezera = KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram.ManazerSpojovani.ImpMezera;
             HorizontalScroll.Enabled = true;
             VerticalScroll.Enabled = true;
             BackColor = panel_v_d.BackColor;
@@ -40,7 +37,6 @@ namespace VyvojovyDiagramProgramu
             // Only an exact Ctrl match zooms; Ctrl+Shift or other combinations fall through to the
             // base scroll.
             if (ModifierKeys == Keys.Control) { //pokud ctrl scrolluju
-                Point posun = Panel.PrepocitatPodleMeritka(e.Location);
                 zoomDelta(e.Delta);
             }
         }
@@ -127,7 +123,7 @@ namespace VyvojovyDiagramProgramu
         /// Returning the current location stops the page jumping back to the focused panel whenever
         /// something is clicked.
         /// </summary>
-        protected override System.Drawing.Point ScrollToControl(Control activeControl) { //Makne to že u nic focusnutého se nezopakuje scroll (micknutí)- pokud nekam kliknu tak tabpage scrollne vždy na Panel.
+        protected override Point ScrollToControl(Control activeControl) { //Makne to že u nic focusnutého se nezopakuje scroll (micknutí)- pokud nekam kliknu tak tabpage scrollne vždy na Panel.
             return DisplayRectangle.Location;
         }
     }
