@@ -13,18 +13,18 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
     /// with the line, and attached shapes are repositioned after every move or resize.
     /// </summary>
     [Serializable]
-    internal class SlozenaCaraSMrizkou : SlozenaCara2, IPosuvny, IMeniciVelikost, IPripojitelne, IUrceniPolohy
+    internal class SlozenaCaraSMrizkou : DekoratorSlozeneCary, IPosuvny, IMeniciVelikost, IPripojitelne, IUrceniPolohy
     {
-        private IMrizka m;
+        private IMrizka mrizka;
         public virtual IMrizka Mrizka
         {
-            get { return m; }
+            get { return mrizka; }
         }
         private List<Pripojeni> pripojene = new List<Pripojeni>();
         public SlozenaCaraSMrizkou(ISlozenaCara s, MrizkaBezPlochy m)
             : base(s)
         {
-            this.m = m;
+            this.mrizka = m;
         }
 
         public override void Transform(Matrix m)
@@ -101,9 +101,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 // e.g. widening from 100 to 130 shifts the end point 30 right while the start
                 // stays put.
                 Size s = Oblast.Size;
-                Int32 hSrozd = value.Width - s.Width;
-                Int32 vSrozd = value.Height - s.Height;
-                KoncovyBod = new PointF(KoncovyBod.X + hSrozd, KoncovyBod.Y + vSrozd); 
+                Int32 rozdilSirky = value.Width - s.Width;
+                Int32 rozdilVysky = value.Height - s.Height;
+                KoncovyBod = new PointF(KoncovyBod.X + rozdilSirky, KoncovyBod.Y + rozdilVysky); 
             }
         }
         public Point Pozice
@@ -307,10 +307,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                         {
                             // On a diagonal segment the point lies rozdil along it, as a share
                             // of the segment's length.
-                            Int32 vekteorXt = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.X - s1.X) + s1.X);
-                            Int32 vektoryYt = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.Y - s1.Y) + s1.Y);
-                            pozadovanyBod.X = vekteorXt;
-                            pozadovanyBod.Y = vektoryYt;
+                            pozadovanyBod.X = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.X - s1.X) + s1.X);
+                            pozadovanyBod.Y = (Int32)Math.Round((float)rozdil / delkaSeg * (s2.Y - s1.Y) + s1.Y);
                         }
                         break;
                     }

@@ -11,11 +11,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
     /// its own.
     /// </summary>
     [Serializable]
-    internal class SlozenaCara2 : ISlozenaCara, IBodoveUrceniSpojeni, ICloneable
+    internal class DekoratorSlozeneCary : ISlozenaCara, IBodoveUrceniSpojeni, ICloneable
     {
         ISlozenaCara slozenaCara;
 
-        public SlozenaCara2(ISlozenaCara slozenaCara)
+        public DekoratorSlozeneCary(ISlozenaCara slozenaCara)
         {
             this.slozenaCara = slozenaCara;
         }
@@ -24,7 +24,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
         /// <summary>
         /// Returns a clone of the inner polyline, not of this wrapper, so the result is not a
-        /// SlozenaCara2.
+        /// DekoratorSlozeneCary.
         /// </summary>
         public object Clone()
         {
