@@ -46,9 +46,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			int x2 = Math.Min(r1.Right, r2.Right);
 			int y2 = Math.Min(r1.Bottom, r2.Bottom);
 
-			Rectangle res = new Rectangle(x1, y1, x2 - x1, y2 - y1);
-
-			return res;
+			return new Rectangle(x1, y1, x2 - x1, y2 - y1);
 		}
 
 		/// <summary>

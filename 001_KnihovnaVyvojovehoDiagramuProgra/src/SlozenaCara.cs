@@ -340,17 +340,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// <param name="m">Maticový operátor, který provede danou transformaci bodů lomené čáry.</param>
         public void Transform(Matrix m)
         {
-            PointF[] tocky = seznam.ToArray();
-            m.TransformPoints(tocky);
+            PointF[] body = seznam.ToArray();
+            m.TransformPoints(body);
             seznam.Clear();
-            seznam.AddRange(tocky);
+            seznam.AddRange(body);
             // An empty arrow list is skipped; TransformPoints would only get an empty array.
             if (smer.Count != 0)
             {
-                PointF[] TockySmer = smer.ToArray();
-                m.TransformPoints(TockySmer);
+                PointF[] bodySmeru = smer.ToArray();
+                m.TransformPoints(bodySmeru);
                 smer.Clear();
-                smer.AddRange(TockySmer);
+                smer.AddRange(bodySmeru);
             }
             SlozenaCaraPath.Transform(m);
         }
@@ -448,16 +448,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             // The value returned by Matika.Vzdalenost is used both as the divisor and as the
             // multiplier; the division is done in floating point, so it does not truncate to zero.
-            int sqrLength = Matika.Vzdalenost(this.Konec, this.Pocatek);
+            int delka = Matika.Vzdalenost(this.Konec, this.Pocatek);
             // A zero value is returned as 0, which also avoids a division by zero when the two
             // ends coincide.
-            if (sqrLength != 0)
+            if (delka != 0)
             {
                 // The numerator is the 2D cross product of (Konec - Pocatek) and (p - Pocatek),
                 // the signed doubled area of the triangle. Example: Pocatek (0,0), Konec (10,0), p
                 // (3,4) gives 10*4 - 0*3 = 40.
-                double a = ((this.Konec.X - this.Pocatek.X) * (p.Y - this.Pocatek.Y) - (this.Konec.Y - this.Pocatek.Y) * (p.X - this.Pocatek.X)) / (double)(sqrLength * sqrLength);
-                return (int)Math.Round(Math.Abs(a * sqrLength));
+                double a = ((this.Konec.X - this.Pocatek.X) * (p.Y - this.Pocatek.Y) - (this.Konec.Y - this.Pocatek.Y) * (p.X - this.Pocatek.X)) / (double)(delka * delka);
+                return (int)Math.Round(Math.Abs(a * delka));
             }
             else
                 return 0;

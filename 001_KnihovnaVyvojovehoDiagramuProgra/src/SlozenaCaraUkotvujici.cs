@@ -132,10 +132,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         public void Aktualizuj()
         {
             if (PrvniKotevniBodMrizky != null)
-                SlozenaCaraSMrizkou.PocatecniBod = (PointF)this.PrvniKotevniBodMrizky.Ukotveni();
+                SlozenaCaraSMrizkou.PocatecniBod = this.PrvniKotevniBodMrizky.Ukotveni();
 
             if (DruhyKotevniBodMrizky != null)
-                SlozenaCaraSMrizkou.KoncovyBod = (PointF)this.DruhyKotevniBodMrizky.Ukotveni();
+                SlozenaCaraSMrizkou.KoncovyBod = this.DruhyKotevniBodMrizky.Ukotveni();
 
         }
 
@@ -240,15 +240,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         }
 
         /// <summary>
-        /// Adds right-angled bends to sm, in path order from the start. The line leaves the first
-        /// shape on side prvni and enters the second on side druhy. sm is changed in place, and
-        /// vlozeneBody is left holding the inserted points.
+        /// Adds right-angled bends to smerovaFunkce, in path order from the start. The line leaves
+        /// the first shape on side prvni and enters the second on side druhy. smerovaFunkce is
+        /// changed in place, and vlozeneBody is left holding the inserted points.
         /// </summary>
         public static void Prizpusobit(Prizpusobeni prvni, Prizpusobeni druhy,
             System.Drawing.Size prvniPridruzena, System.Drawing.Size druhaPridruzena,
-            ISlozenaCara sm, List<PointF> vlozeneBody)
+            ISlozenaCara smerovaFunkce, List<PointF> vlozeneBody)
         {
-            ISlozenaCara smerovaFunkce = sm;
             // Cleared so the list holds only this call's bends. Whatever the caller had in it is
             // lost.
             vlozeneBody.Clear();
@@ -696,9 +695,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// deltaY &lt; 0 branch, where its points differ from the other overload.
         /// </summary>
         public static void Prizpusobit(Prizpusobeni prvni, Prizpusobeni druhy,
-            ISlozenaCara sm, List<PointF> vlozeneBody)
+            ISlozenaCara smerovaFunkce, List<PointF> vlozeneBody)
         {
-            ISlozenaCara smerovaFunkce = sm;
             vlozeneBody.Clear();
 
             // Routing depends only on these two deltas. They pick the branch and size every bend.
