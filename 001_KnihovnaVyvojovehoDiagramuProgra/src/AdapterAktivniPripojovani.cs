@@ -83,7 +83,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 // Only the first anchor point whose area contains the point is used, not the
                 // geometrically nearest one.
                 if (ukotvitelne != null && ukotvitelne.JeKotvici(bm))                  // hledáme pouze kotvící body
-                    if (bm.JeBodUvnitr(bod))        // je currentPoint uvnitř?
+                    if (bm.JeBodUvnitr(bod))        // je bod uvnitř?
                     {
                         nejblizsiBodMrizky = bm;
                         break;
@@ -99,7 +99,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // připojování
             } else if (pripojujici != null) {
 
-                // je currentPoint na ObrysuPrvku?
+                // je bod na ObrysuPrvku?
                 if (komponenta.JeBodNaObrysu(bod)) {
 
                     // nemá být prvek připojitelný

@@ -29,7 +29,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         }
 
         /// <summary>
-        /// Aktualizuje velikost a pozici rectanglu podle toho kam se currentPoint posunul.
+        /// Aktualizuje velikost a pozici rectanglu podle toho kam se bod posunul.
         /// </summary>
         /// <param name="doBodu">Bod do kterého je Rectangle zaznamenáván</param>
         public void Aktualizovat(Point doBodu)
@@ -42,7 +42,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             Point zacatek = new Point();
             
 			// Equal X falls into the left branch, giving width zero rather than a negative width.
-			if (doBodu.X > Pocatek.X) // Pokud se je odchytávaný currentPoint vpravo od počátečního bodu
+			if (doBodu.X > Pocatek.X) // Pokud se je odchytávaný bod vpravo od počátečního bodu
             {
                 velikost.Width = doBodu.X - Pocatek.X;
 
@@ -62,7 +62,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                     velikost.Height = Pocatek.Y - doBodu.Y;
                 }
             }
-            else                        // Pokud se je odchytávaný currentPoint vlevo od počátečního bodu
+            else                        // Pokud se je odchytávaný bod vlevo od počátečního bodu
             {
                 velikost.Width = Pocatek.X - doBodu.X; 
                 
