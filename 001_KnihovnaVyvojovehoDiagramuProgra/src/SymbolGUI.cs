@@ -123,7 +123,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu {
             if (zmenaPozice != null) zmenaPozice(this, e);
         }
 
-        public abstract object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param);
+        public abstract object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param);
         public abstract IMrizka Mrizka {
             get;
         }

@@ -76,7 +76,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             return Point.Round(new PointF(oblast.Right - 7f / NormaRozmer.Sirka * oblast.Width / 2, oblast.Y + oblast.Height / 2));
         }
 
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

@@ -45,7 +45,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             get { return null; }
         }
 
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

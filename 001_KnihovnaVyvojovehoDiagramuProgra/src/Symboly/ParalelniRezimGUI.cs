@@ -82,7 +82,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             { throw new NotImplementedException(); }
         }
 
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

@@ -92,7 +92,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
         #endregion
 
-        public override object Akceptuj(Rozhrani.INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(Rozhrani.INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

@@ -40,10 +40,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         
         ///<summary>Volá metodu Navstiv(PrerusovanaCaraGUI, object param) navštěvníka navstevnik. K implementaci vzoru návštěvník.
         ///</summary>
-        ///<param name="navstevnik">navstevnik - Objekt, který implementuje rozhraní <see cref="INavstevnikSymboluVyvojovehoDiagramu1"/>.</param>
+        ///<param name="navstevnik">navstevnik - Objekt, který implementuje rozhraní <see cref="INavstevnikSymboluVyvojovehoDiagramu"/>.</param>
         ///<param name="param">Libovolný objekt.</param>
-        ///<returns>Návratová hodnota závisí na implementaci rozhraní <see cref="INavstevnikSymboluVyvojovehoDiagramu1"/>.</returns>
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        ///<returns>Návratová hodnota závisí na implementaci rozhraní <see cref="INavstevnikSymboluVyvojovehoDiagramu"/>.</returns>
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

@@ -59,7 +59,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         {
             get { return Norma.Rozmer.Spojnice; }
         }
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             return navstevnik.Navstiv(this, param);
         }

@@ -65,7 +65,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			get { throw new NotImplementedException(); }
 		}
 
-		public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+		public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
 		{
 			return navstevnik.Navstiv(this, param);
 		}

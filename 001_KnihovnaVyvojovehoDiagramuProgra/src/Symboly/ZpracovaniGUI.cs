@@ -57,7 +57,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             gp.AddRectangle(oblast);
         }
 
-        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu1 navstevnik, object param)
+        public override object Akceptuj(INavstevnikSymboluVyvojovehoDiagramu navstevnik, object param)
         {
             // Double dispatch: the visitor picks its overload for the processing symbol.
             return navstevnik.Navstiv(this, param);

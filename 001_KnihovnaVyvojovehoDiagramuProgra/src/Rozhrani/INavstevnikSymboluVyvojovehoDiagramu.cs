@@ -5,7 +5,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Rozhrani
 	/// <summary>
 	/// Definuje rozhraní návštěvníka symbolů vývojového diagramu.
 	/// </summary>
-	internal interface INavstevnikSymboluVyvojovehoDiagramu1
+	internal interface INavstevnikSymboluVyvojovehoDiagramu
 	{
 		object Navstiv(AnotaceGUI symbol, object param);
 		object Navstiv(DataGUI symbol, object param);
