@@ -70,7 +70,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// </summary>
         public Rozhrani.UkotveniCallback Ukotveni { get; set; }
 
-        #region Члены IKresleny
+        #region IKresleny Members
 
         /// <summary>
         /// Provede kreslení bodu.
@@ -91,7 +91,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
         #endregion
 
-        #region Члены IBodMrizky
+        #region IBodMrizky Members
 
         /// <summary>
         /// Ověřuje zda bod pod myší je v oblasti bodu uvnitř bodu mřížky

@@ -14,7 +14,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         IBodoveUrceniSpojeni
     {
         /// <summary>
-        /// První prvek spojenı
+        /// První prvek spojení
         /// </summary>
         private IPripojitelne prvni;
 

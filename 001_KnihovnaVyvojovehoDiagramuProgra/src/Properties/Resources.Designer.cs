@@ -20,7 +20,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Properties {
         }
         
         /// <summary>
-        ///   Vrací instanci ResourceManager używanou touto třídou.
+        ///   Vrací instanci ResourceManager používanou touto třídou.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {

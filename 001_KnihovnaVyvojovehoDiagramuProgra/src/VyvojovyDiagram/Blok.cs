@@ -908,7 +908,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
       }
       //podmínka: může být roditelský element nebo je sám root element
       if(RodicovskyBlok != null) {
-        //poèítá limity od roditelského prvku u pøítomného prvku
+        //počítá limity od roditelského prvku u přítomného prvku
         IEnumerable<IBlok> kw = RodicovskyBlok.MeBlokyVPoradiVlozeni.Except(new IBlok[] { this });
         // The candidate area is merged with the parent's other children, this block's siblings.
         // The merged area must then also satisfy every ancestor's boundary, checked recursively up
@@ -919,7 +919,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
         return ((Blok)RodicovskyBlok).KontrolaHranic(p);
       }
-      //uzavøení veškerého zpracování
+      //uzavření veškerého zpracování
       return true;
     }
     public void VratZaHranici() {
@@ -927,7 +927,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
       // The gap pushed beyond the boundary comes from ManazerSpojovani.ImpMezera; this local hides
       // the Padding property.
       int Padding = KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram.ManazerSpojovani.ImpMezera;
-      //Podmínka pro kontrolu, zdali je element nepokornı a zpùsobuje kolize
+      //Podmínka pro kontrolu, zdali je element nepokorný a způsobuje kolize
       switch(SmerHranice)
       {
         case Smer.DoluDoprava:
