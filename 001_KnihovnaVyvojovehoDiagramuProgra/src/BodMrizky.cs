@@ -102,7 +102,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             // RectangleF.Contains includes the left and top edges but excludes the right and
             // bottom ones.
-            return Oblast.Contains((PointF)point);
+            return Oblast.Contains(point);
         }
 
         #endregion

@@ -48,8 +48,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			// its grid line.
 			slozenaCara = vytvorSlozenouCaru();
 			adapterAktivniPripojovani = new AdapterAktivniPripojovaniSymbolBezPlochy(this, slozenaCara, slozenaCara);
-			slozenaCara.SlozenaCaraSMrizkou.ZmenaPozice += new ZmenaPoziceEventHandler(s_ZmenaPozice);
-			slozenaCara.SlozenaCaraSMrizkou.ZmenaVelikosti += new ZmenaVelikostiEventHandler(s_ZmenaVelikosti);
+			slozenaCara.SlozenaCaraSMrizkou.ZmenaPozice += new ZmenaPoziceEventHandler(slozenaCara_ZmenaPozice);
+			slozenaCara.SlozenaCaraSMrizkou.ZmenaVelikosti += new ZmenaVelikostiEventHandler(slozenaCara_ZmenaVelikosti);
 			slozenaCara.SlozenaCaraSMrizkou.Zmena += slozenaCara_Zmena;
 		}
 
@@ -310,7 +310,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			grfx.DrawPath(pero, slozenaCara.SlozenaCaraSMrizkou.SlozenaCaraPath);
 		}
 
-		void s_ZmenaVelikosti(object sender, ZmenaVelikostiEventArgs e)
+		void slozenaCara_ZmenaVelikosti(object sender, ZmenaVelikostiEventArgs e)
 		{
 			vytvorit();
 			OnZmenaVelikosti(e);
@@ -335,7 +335,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			slozenaCara.SlozenaCaraSMrizkou.Vytvorit();
 		}
 
-		void s_ZmenaPozice(object sender, ZmenaPoziceEventArgs e)
+		void slozenaCara_ZmenaPozice(object sender, ZmenaPoziceEventArgs e)
 		{
 			vytvorit();
 			OnZmenaPozice(e);
@@ -351,8 +351,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			var m = new MrizkaBezPlochy(sc);
 			var scsm = new SlozenaCaraSMrizkou(sc, m);
 			m.Inicializuj();
-			var scsmupkp = new SlozenaCaraUkotvujiciPripojujici(scsm);
-			return scsmupkp;
+			return new SlozenaCaraUkotvujiciPripojujici(scsm);
 		}
 
 		public bool LzePripojit(IBodMrizky bodMrizky)
@@ -488,9 +487,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
 			zpet = () => Pripoj(bod, s, p);
 
-			var d = new PrikazHistorie(zpet, () => Odpoj(bod), PrikazHistorie.ZruseniPripojeni);
-
-			return d;
+			return new PrikazHistorie(zpet, () => Odpoj(bod), PrikazHistorie.ZruseniPripojeni);
 		}
 
 		protected IPrikazHistorie vytvorPrikazPripojeni(IBodMrizky bod, ISymbol symbol, Point p)
@@ -501,8 +498,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 		private IPrikazHistorie vytvorPrikazOdpojeni(IKontext pred, IKontext po)
 		{
 			var kontext = (IKontextove)this;
-			var d = new PrikazHistorie(() => kontext.SetKontext(pred), () => kontext.SetKontext(po), "Zpet = Pripojeni");
-			return d;
+			return new PrikazHistorie(() => kontext.SetKontext(pred), () => kontext.SetKontext(po), "Zpet = Pripojeni");
 		}
 
 		public override void OnMouseMove(MouseEventArgs e)

@@ -133,7 +133,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			{
 				kontrolovatVelikostSymbolu = value;
 				//pokud se provede natvrdo zapnutí, aktualizuje se velikost tak, aby přesně odpovídala normě
-				if (value) vytvoritKresbuKontrolovatVelikost((RectangleF)Oblast);
+				if (value) vytvoritKresbuKontrolovatVelikost(Oblast);
 			}
 		}
 
@@ -369,8 +369,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 			{
 				// With size checking on, the height given in the new area is replaced by the
 				// norm-ratio height.
-				Point st = Pozice;
-				Size val = Oblast.Size;
 				if (KontrolovatVelikost)
 				{
 					vytvoritKresbuKontrolovatVelikost(value);

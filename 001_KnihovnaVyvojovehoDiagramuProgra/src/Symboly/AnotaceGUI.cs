@@ -162,7 +162,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
                 public mrizka(KomentovanaOblast k)
                 {
                     this.k = k;
-                    Rectangle r = this.k.PohyblivyRectangle;
                     PointF p = this.k.PravaKotva();
                     this.BodyMrizky.Add( new BodMrizky(BodyMrizkyPlocha.PravaKotva,
                         p,
@@ -194,11 +193,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             /// Naznaceny is static, so one suggested region is shared by all annotations; while it
             /// is not empty it is drawn instead of each annotation's own region.
             /// </summary>
-            private static Rectangle ce;
+            private static Rectangle naznaceny;
             public static Rectangle Naznaceny
             {
-                get { return KomentovanaOblast.ce; }
-                set{ KomentovanaOblast.ce=value;}
+                get { return KomentovanaOblast.naznaceny; }
+                set{ KomentovanaOblast.naznaceny=value;}
             }
             /// <summary>
             /// The grid point is placed again after the rectangle changes, and its anchoring is
@@ -464,7 +463,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
                 if (!this.otoceno)
                     return new Rectangle(new Point(r.Right, r.Top), new Size(r.Width * 6, r.Height));
                 else
-                    return new Rectangle(Point.Subtract(r.Location, new Size(0+r.Width*6,0)), new Size(r.Width*6,r.Height));
+                    return new Rectangle(Point.Subtract(r.Location, new Size(r.Width*6,0)), new Size(r.Width*6,r.Height));
                 }
         }
 
@@ -498,7 +497,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         {
             if (!(bodMrizky == this.slozenaCara.SlozenaCaraSMrizkou.PocatecniBodMrizky)) throw new Exception();
          
-            ((AdapterAktivniPripojovani)this.adapterAktivniPripojovani).Pripoj(bodMrizky, komponenta, bod);
+            this.adapterAktivniPripojovani.Pripoj(bodMrizky, komponenta, bod);
         }
 
         /// <summary>

@@ -48,8 +48,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             if (oblast.Width == 0 || oblast.Height == 0)
                 return;
             gp.StartFigure();
-            GraphicsPath obe = new GraphicsPath();
-            GraphicsPath zad = new GraphicsPath();
+            GraphicsPath levyOblouk = new GraphicsPath();
+            GraphicsPath pravyOblouk = new GraphicsPath();
             // Each rounded end spans 5 standard width units scaled to the drawn width, at full
             // height; e.g. standard width 25 drawn 100 px wide gives 20 px ends.
             SizeF velKrivky = new SizeF(oblast.Width * 5 / NormaRozmer.Sirka, oblast.Height);
@@ -57,17 +57,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             RectangleF krivka2 = new RectangleF(new PointF(oblast.Right - velKrivky.Width, oblast.Top), velKrivky);
             // The left half-ellipse runs from bottom to top and the right one from top to bottom,
             // so the path traces the outline continuously.
-            obe.AddArc(krivka1, 90, 180);
-            zad.AddArc(krivka2, -90, 180);
+            levyOblouk.AddArc(krivka1, 90, 180);
+            pravyOblouk.AddArc(krivka2, -90, 180);
 
             // The connecting line runs from the left arc's start to the right arc's end, closing
             // the bottom edge.
-            gp.AddLine(obe.PathPoints[0], zad.PathPoints[zad.PointCount - 1]);
-            gp.AddPath(obe, true);
-            gp.AddPath(zad, true);
+            gp.AddLine(levyOblouk.PathPoints[0], pravyOblouk.PathPoints[pravyOblouk.PointCount - 1]);
+            gp.AddPath(levyOblouk, true);
+            gp.AddPath(pravyOblouk, true);
             gp.CloseFigure();
-            obe.Dispose();
-            zad.Dispose();
+            levyOblouk.Dispose();
+            pravyOblouk.Dispose();
         }
 
         public override IPrvekVyvojovehoDiagramu Prvek

@@ -366,7 +366,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
                 this.p = p;
             }
 
-            List<p> seznamPripojujici = new List<p>();
+            List<Pripojeni> seznamPripojujici = new List<Pripojeni>();
 
             public void Odpoj(IPripojujici p)
             {
@@ -379,7 +379,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
             public void Pripoj(IPripojujici p, IBodMrizky pripojovanyBod, Point bod)
             {
-                p pr = new p(this.p, bod, p, pripojovanyBod);
+                Pripojeni pr = new Pripojeni(this.p, bod, p, pripojovanyBod);
                 // The proportional position is fixed at attach time, from the current line
                 // geometry.
                 pr.SpocitejProcento();
@@ -388,7 +388,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
             public void AktualizujPripojeni()
             {
-                foreach (p p in seznamPripojujici)
+                foreach (Pripojeni p in seznamPripojujici)
                 {
                     // Each connector is moved to the point recomputed from its stored proportion
                     // on the current lines.
@@ -400,7 +400,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             {
                 get
                 {
-                    foreach (p p in seznamPripojujici)
+                    foreach (Pripojeni p in seznamPripojujici)
                     {
                         yield return p.Pripojujici;
                     }
@@ -419,11 +419,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
             }
         }
 
-        private class p : PripojujiciPomocnik
+        private class Pripojeni : PripojujiciPomocnik
         {
             private ParalelniRezimGUI paralelniRezim;
 
-            public p(ParalelniRezimGUI paralelniRezim, Point bod, IPripojujici p, IBodMrizky bodMrizky) : base(bod, p, bodMrizky) { this.paralelniRezim = paralelniRezim; }
+            public Pripojeni(ParalelniRezimGUI paralelniRezim, Point bod, IPripojujici p, IBodMrizky bodMrizky) : base(bod, p, bodMrizky) { this.paralelniRezim = paralelniRezim; }
 
             public override void SpocitejProcento()
             {
@@ -449,7 +449,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
                 // Rounding to two decimals keeps the stored position stable against pixel noise,
                 // at the cost of up to half a percent of the width when restored.
-                this.Procento = (float)(Math.Round((double)procento, 2));
+                this.Procento = (float)Math.Round(procento, 2);
             }
 
             public override Point SpocitejBod()

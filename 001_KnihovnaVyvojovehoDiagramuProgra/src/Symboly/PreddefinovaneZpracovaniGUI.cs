@@ -101,7 +101,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         {
             get {
                 // Text goes only between the two inner lines, for the full height of the area.
-                RectangleF d=(RectangleF)Oblast;
+                RectangleF d=Oblast;
                 { return (Rectangle.Round(new RectangleF(cara1Start(d), new SizeF(cara2Start(d).X - cara1Start(d).X, cara1Konec(d).Y - cara1Start(d).Y)))); }
                 }
         }

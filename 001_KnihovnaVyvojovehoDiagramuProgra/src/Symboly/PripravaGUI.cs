@@ -69,9 +69,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         {
             get
             {
-                Rectangle oblast = this.Oblast;
-                float dx = vypocitatDx(oblast.Width);
-
                 float x = this.UdajeOKresbe.Points[1].X;
                 float y = this.UdajeOKresbe.Points[1].Y;
                 float w = this.UdajeOKresbe.Points[4].X - x;

@@ -132,12 +132,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
         /// </summary>
         internal override SlozenaCaraUkotvujiciPripojujici vytvorSlozenouCaru()
         {
-            SlozenaCara rouraBezPlochy = new SlozenaCara();
-            MrizkaBezPlochy mrizka = new MrizkaBezPlochy(rouraBezPlochy);
-            SlozenaCaraSMrizkou rouraSMrizkou = new SlozenaCaraSMrizkou(rouraBezPlochy, mrizka);
+            SlozenaCara caraBezMrizky = new SlozenaCara();
+            MrizkaBezPlochy mrizka = new MrizkaBezPlochy(caraBezMrizky);
+            SlozenaCaraSMrizkou caraSMrizkou = new SlozenaCaraSMrizkou(caraBezMrizky, mrizka);
             // Initialised only after the grid has been wrapped by SlozenaCaraSMrizkou.
             mrizka.Inicializuj();
-            slozenaCara = new SlozenaCaraUkotvujiciPripojujici (rouraSMrizkou);
+            slozenaCara = new SlozenaCaraUkotvujiciPripojujici (caraSMrizkou);
             return slozenaCara;
         }
 

@@ -14,7 +14,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 		/// Size of one dot. It is set in vytvor and rescaled in Transform, and it is the diameter
 		/// used when the dots are rebuilt after an end moves.
 		/// </summary>
-		private Size s;
+		private Size velikostTecky;
 		public override Norma.Symboly Id
 		{
 			get { return Norma.Symboly.Vypustka; }
@@ -30,14 +30,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 		private mrizka m;
 		private implementaceUkotveni ukotveni;
 		private implementacePripojeni pripojeni;
-		private adapterAktivniPripojovani adapterPripojovani;
+		private AdapterAktivniPripojovaniVypustky adapterPripojovani;
 
 		public VypustkaGUI()
 		{
 			m = new mrizka(this);
 			ukotveni = new implementaceUkotveni(this);
 			pripojeni = new implementacePripojeni(this);
-			adapterPripojovani = new adapterAktivniPripojovani(this, ukotveni, pripojeni);
+			adapterPripojovani = new AdapterAktivniPripojovaniVypustky(this, ukotveni, pripojeni);
 		}
 
 		public override System.Drawing.Rectangle NormaPix
@@ -99,7 +99,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			// For a vertical segment (dxb == 0) the slope stays 0 and the else branch below spaces
 			// the dots along Y instead, avoiding a division by zero.
 			if (dxb != 0)
-				a = (float)(dyb / dxb);
+				a = dyb / dxb;
 			float b = x1.Pozice.Y - (a * x1.Pozice.X);
 
 			if (dxb != 0)
@@ -114,11 +114,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 				var y1 = a * x + b;
 				var y2 = a * x2c + b;
 				var y3 = a * x3 + b;
-				// Every dot is built with the width of s, so all three stay the same size whatever
-				// the segment length.
-				tecky[1] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x, y1), this.s.Width));
-				tecky[2] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x2c, y2), this.s.Width));
-				tecky[3] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x3, y3), this.s.Width));
+				// Every dot is built with the width of velikostTecky, so all three stay the same size
+				// whatever the segment length.
+				tecky[1] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x, y1), this.velikostTecky.Width));
+				tecky[2] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x2c, y2), this.velikostTecky.Width));
+				tecky[3] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x3, y3), this.velikostTecky.Width));
 			}
 			else
 			{
@@ -128,9 +128,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 				var ya = x1.Pozice.Y + dif;
 				var yb = x1.Pozice.Y + 2 * dif;
 				var yc = x1.Pozice.Y + 3 * dif;
-				tecky[1] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, ya), this.s.Width));
-				tecky[2] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, yb), this.s.Width));
-				tecky[3] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, yc), this.s.Width));
+				tecky[1] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, ya), this.velikostTecky.Width));
+				tecky[2] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, yb), this.velikostTecky.Width));
+				tecky[3] = Rectangle.Round(PomocneMetody.VytvorRectangle(new PointF(x1.Pozice.X, yc), this.velikostTecky.Width));
 			}
 		}
 
@@ -257,14 +257,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			// The size is passed through the matrix as a point with the translation taken off
 			// again, so only scaling changes it. All five slots, the virtual ones included, are
 			// then moved and given that common size, so Pozice follows the symbol.
-			var src = new Point(s.Width, s.Height);
+			var src = new Point(velikostTecky.Width, velikostTecky.Height);
 			src = Point.Round(PointF.Subtract(Matika.AplikujTransformacniMaticiNaBod(m, src), new SizeF(m.OffsetX, m.OffsetY)));
-			s.Width = src.X;
-			s.Height = src.Y;
+			velikostTecky.Width = src.X;
+			velikostTecky.Height = src.Y;
 			for (int i = 0; i < tecky.Length; i++)
 			{
 				tecky[i].Location = Point.Round(Matika.AplikujTransformacniMaticiNaBod(m, tecky[i].Location));
-				tecky[i].Size = s;
+				tecky[i].Size = velikostTecky;
 			}
 		}
 
@@ -346,11 +346,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 				// the position, so slot 0 before the first dot starts at the position itself.
 				tecky[i] = new Rectangle(p.X, p.Y + (2 * i - 1) * NormaPix.Height / 6, NormaPix.Width, NormaPix.Height / 6);
 			}
-			s = tecky[1].Size;
+			velikostTecky = tecky[1].Size;
 			// Slots 0 and 4 are one dot height before the first dot and after the last, which
 			// places the end grid points just outside the row of dots.
-			tecky[0] = new Rectangle(new Point(tecky[1].X, tecky[1].Y - tecky[1].Height), s);
-			tecky[tecky.Length - 1] = new Rectangle(new Point(tecky[tecky.Length - 2].X, tecky[tecky.Length - 2].Y + tecky[tecky.Length - 2].Height), s);
+			tecky[0] = new Rectangle(new Point(tecky[1].X, tecky[1].Y - tecky[1].Height), velikostTecky);
+			tecky[tecky.Length - 1] = new Rectangle(new Point(tecky[tecky.Length - 2].X, tecky[tecky.Length - 2].Y + tecky[tecky.Length - 2].Height), velikostTecky);
 			// The grid is initialized only after slots 0 and 4 are set, because the end grid
 			// points are taken from their centres.
 			m.Inicializuj();
@@ -428,7 +428,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 
 		private IPrikazHistorie vytvorPrikazOdpojeni(IBodMrizky bod)
 		{
-			IPrikazHistorie s;
 			SpojniceGUI si = null;
 			Point p;
 			if (bod == this.PocatecniBodMrizky)
@@ -443,8 +442,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			}
 			// The redo action reconnects the same line at the rounded position of the end point,
 			// and the undo action disconnects it.
-			s = new PrikazHistorie(() => this.Pripoj(bod, si, p), () => this.Odpoj(bod), PrikazHistorie.ZruseniPripojeni);
-			return s;
+			return new PrikazHistorie(() => this.Pripoj(bod, si, p), () => this.Odpoj(bod), PrikazHistorie.ZruseniPripojeni);
 		}
 
 		public bool LzePripojit(IBodMrizky bodMrizky)
@@ -466,7 +464,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			var si = s as SpojniceGUI;
 			if (si != null)
 				if (this.Mrizka.AktualniBod != null)
-					if (LzePripojit((IBodMrizky)this.Mrizka.AktualniBod))
+					if (LzePripojit(this.Mrizka.AktualniBod))
 					{
 						Pripoj(this.Mrizka.AktualniBod, si, e.Location);
 					}
@@ -476,7 +474,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 		{
 			base.OnMouseDown(e);
 			if (this.Mrizka.AktualniBod != null)
-				if (LzePripojit((IBodMrizky)this.Mrizka.AktualniBod))
+				if (LzePripojit(this.Mrizka.AktualniBod))
 				{
 					// Pressing on an attached end detaches it, so the end can then be dragged
 					// freely and reattached on mouse up.
@@ -735,11 +733,11 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.Symboly
 			}
 		}
 
-		class adapterAktivniPripojovani : AdapterAktivniPripojovani
+		class AdapterAktivniPripojovaniVypustky : AdapterAktivniPripojovani
 		{
 			private VypustkaGUI vypustka;
 
-			public adapterAktivniPripojovani(VypustkaGUI vypustka, IUkotvujici ukotvujici, IPripojujici pripojujici)
+			public AdapterAktivniPripojovaniVypustky(VypustkaGUI vypustka, IUkotvujici ukotvujici, IPripojujici pripojujici)
 				: base(ukotvujici, pripojujici)
 			{
 				this.vypustka = vypustka;
