@@ -53,7 +53,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         }
 
         //Metoda zjišťující zdali text v daném poli je celý viditelný.
-        bool measureString(Graphics grfx)
+        bool jeCelyTextViditelny(Graphics grfx)
         {
             //Změření velikosti oblasti.
             RectangleF oblast = new RectangleF(UmisteniTextu.Location, new Size(UmisteniTextu.Width, UmisteniTextu.Height));
@@ -65,7 +65,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             // The area is already reduced by padding on every side, so text keeps 5 px from the
             // edges.
-            SizeF layoutSize = grfx.MeasureString(this.Text, Font, oblast.Size, TextovyFormat, out charactersFitted, out linesFilled);
+            grfx.MeasureString(this.Text, Font, oblast.Size, TextovyFormat, out charactersFitted, out linesFilled);
 
             //Pokud se nevešel celý text, je pole menší, než je text velký.
             if (charactersFitted == Text.Length) return true;
@@ -87,7 +87,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             float velikostFontu = Font.SizeInPoints;
 
             //Dokud nelze dostatečně zmenšit text, zmenšuj ho.
-            while (!measureString(grfx))
+            while (!jeCelyTextViditelny(grfx))
             {
                 // Steps down 0.5 at a time; e.g. from 12 the loop tries 11.5, 11, and so on until
                 // the text fits.

@@ -122,14 +122,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             // Widths and heights in pixels are used as millimetre limits, so lines are drawn every
             // 10 mm across at least the visible area.
-            int padx = vd.Height;
-            int sdol = vd.Width;
+            int vyskaPanelu = vd.Height;
+            int sirkaPanelu = vd.Width;
             int rozestup = 10;
 
-            for (int hor = rozestup; hor < padx; hor += rozestup)
+            for (int hor = rozestup; hor < vyskaPanelu; hor += rozestup)
                 grfx.DrawLine(pero, 0, hor, sirka, hor);
 
-            for (int ver = rozestup; ver < sdol; ver += rozestup)
+            for (int ver = rozestup; ver < sirkaPanelu; ver += rozestup)
                 grfx.DrawLine(pero, ver, 0, ver, vyska);
 
         }
@@ -225,21 +225,21 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             // The remainder from the previous grid line decides rounding; for example 17 mm with a
             // 10 mm spacing leaves 7, which rounds up to 20.
-            int zbyvajiciPrumermiluX = mmX % VzdalenostBoduMrizky;
-            int zbyvajiciPrumermiluY = mmY % VzdalenostBoduMrizky;
+            int zbytekMmX = mmX % VzdalenostBoduMrizky;
+            int zbytekMmY = mmY % VzdalenostBoduMrizky;
 
             // For an odd spacing the half is rounded up; for example 5 gives 2.5, which rounds to 3,
             // so 12 mm goes to 10 and 13 mm to 15.
-            float polovinaVzdalenosti = (float)Math.Round((float)(VzdalenostBoduMrizky / 2.0f), MidpointRounding.AwayFromZero);
-            if (zbyvajiciPrumermiluX < polovinaVzdalenosti)
-                mmX -= zbyvajiciPrumermiluX;
+            float polovinaVzdalenosti = (float)Math.Round(VzdalenostBoduMrizky / 2.0f, MidpointRounding.AwayFromZero);
+            if (zbytekMmX < polovinaVzdalenosti)
+                mmX -= zbytekMmX;
             else
-                mmX += (VzdalenostBoduMrizky - zbyvajiciPrumermiluX);
+                mmX += (VzdalenostBoduMrizky - zbytekMmX);
 
-            if (zbyvajiciPrumermiluY < polovinaVzdalenosti)
-                mmY -= zbyvajiciPrumermiluY;
+            if (zbytekMmY < polovinaVzdalenosti)
+                mmY -= zbytekMmY;
             else
-                mmY += (VzdalenostBoduMrizky - zbyvajiciPrumermiluY);
+                mmY += (VzdalenostBoduMrizky - zbytekMmY);
 
             return new Point(vd.MmToPix(mmX), vd.MmToPix(mmY));
         }
