@@ -169,7 +169,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             blokProgramu.Pozice = new Point(50, 50);
             blokProgramu.Hranice = new Point(0, 0);
-            blokProgramu.SmerHranice = (Smer)Smer.NahoruDoleva;
+            blokProgramu.SmerHranice = Smer.NahoruDoleva;
         }
 
         private VyvojovyDiagram.BlokProgramu vytvoritStrukturuProgramu()
@@ -181,9 +181,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             IPrimitivniBlok startBlok = TovarnaStruktury.VytvorPrimitivniBlok(start);
             IPrimitivniBlok konecBlok = TovarnaStruktury.VytvorPrimitivniBlok(konec);
-            VyvojovyDiagram.BlokProgramu programBlok = new VyvojovyDiagram.BlokProgramu(startBlok, konecBlok);
-
-            return programBlok;
+            return new VyvojovyDiagram.BlokProgramu(startBlok, konecBlok);
         }
 
         private bool aktivovanyVyber;
@@ -347,17 +345,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// </summary>
         public ISymbol PosledniKdeJeBodUvnitrObrysu(Point p, params ISymbol[] vynechane)
         {
-            ISymbol neco = null;
+            ISymbol nalezeny = null;
             if (vynechane != null)
             foreach (var x in this)
             {
                 if (vynechane.Contains(x)) continue;
             if (x.JeBodNaObrysu(p))
-                    neco = x;
+                    nalezeny = x;
             }
-            else foreach (var x in this) if (x.JeBodNaObrysu(p)) neco = x;
-            if (neco == null) return neco;
-            else return neco;
+            else foreach (var x in this) if (x.JeBodNaObrysu(p)) nalezeny = x;
+            return nalezeny;
         }
 
         /// <summary>
@@ -946,8 +943,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
         private VyvojovyDiagram.BlokPosloupnosti vyberPosloupnosti(Point pozice)
         {
-            IBlok vykrocit = VyberBlokNaPozici(pozice);
-            return vykrocit as VyvojovyDiagram.BlokPosloupnosti;
+            return VyberBlokNaPozici(pozice) as VyvojovyDiagram.BlokPosloupnosti;
         }
 
         private VyvojovyDiagram.BlokPosloupnosti vyberPosloupnosti(IBlok blok)

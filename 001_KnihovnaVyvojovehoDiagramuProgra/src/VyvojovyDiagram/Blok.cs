@@ -473,7 +473,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         if( spojDragOver != null ) {
           if( VyvojovyDiagram != null ) {
             try {
-              ((IBuilder)VyvojovyDiagram).KopirujBlok( (IBlok)this, spojDragOver );
+              VyvojovyDiagram.KopirujBlok( this, spojDragOver );
             } catch(Exception ex) {
               Hlaseni.Chyba(ex.Message);
             }
@@ -742,7 +742,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
     /// <param name="dy">Posuv po ose y.</param>
     public void ZmenitVelikost(IBodMrizky bod, int dx, int dy)
     {
-      Rectangle pom = zmenitVelikostVolne(bod,dx,dy);
+      zmenitVelikostVolne(bod,dx,dy);
       // The preview rectangle becomes the real area before the subclass hook runs, and the area
       // and connections are recomputed afterwards.
       Oblast = naznac.PohyblivyRectangle;
@@ -924,9 +924,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
     }
     public void VratZaHranici() {
       Rectangle oblast = Oblast;
-      // The gap pushed beyond the boundary comes from ManazerSpojovani.ImpMezera; this local hides
-      // the Padding property.
-      int Padding = KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram.ManazerSpojovani.ImpMezera;
+      // The gap pushed beyond the boundary comes from ManazerSpojovani.ImpMezera.
+      int mezera = ManazerSpojovani.ImpMezera;
       //Podmínka pro kontrolu, zdali je element nepokorný a způsobuje kolize
       switch(SmerHranice)
       {
@@ -935,25 +934,25 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
           // and a gap of 10, the block moves by -40 so its right edge lands at 190. Both checks
           // use the area captured before any move, which is fine because each check moves along
           // one axis only.
-          if(oblast.Right > Hranice.X) ZmenitPozici( Hranice.X -oblast.Right-Padding, 0 );
-          if( oblast.Bottom > Hranice.Y) ZmenitPozici(0, Hranice.Y-oblast.Bottom-Padding);break;
+          if(oblast.Right > Hranice.X) ZmenitPozici( Hranice.X -oblast.Right-mezera, 0 );
+          if( oblast.Bottom > Hranice.Y) ZmenitPozici(0, Hranice.Y-oblast.Bottom-mezera);break;
         case Smer.DoluDoleva:
-          if(oblast.Left < Hranice.X) ZmenitPozici( Hranice.X - oblast.Left+Padding, 0 );
-          if(oblast.Bottom > Hranice.Y) ZmenitPozici(0, hranice.Y - oblast.Bottom - Padding); break;
+          if(oblast.Left < Hranice.X) ZmenitPozici( Hranice.X - oblast.Left+mezera, 0 );
+          if(oblast.Bottom > Hranice.Y) ZmenitPozici(0, hranice.Y - oblast.Bottom - mezera); break;
         case Smer.NahoruDoprava:
-          if( oblast.Right > Hranice.X) ZmenitPozici(Hranice.X - oblast.Right - Padding, 0);
-          if(oblast.Top < Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Top + Padding); break;
+          if( oblast.Right > Hranice.X) ZmenitPozici(Hranice.X - oblast.Right - mezera, 0);
+          if(oblast.Top < Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Top + mezera); break;
         case Smer.NahoruDoleva:
-          if(oblast.Left < Hranice.X) ZmenitPozici(Hranice.X - oblast.Left + Padding, 0);
-          if(oblast.Top < Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Top + Padding); break;
+          if(oblast.Left < Hranice.X) ZmenitPozici(Hranice.X - oblast.Left + mezera, 0);
+          if(oblast.Top < Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Top + mezera); break;
         case Smer.OsaXMinus:
-          if( oblast.Left < Hranice.X) ZmenitPozici(Hranice.X-oblast.Left+Padding,0); break;
+          if( oblast.Left < Hranice.X) ZmenitPozici(Hranice.X-oblast.Left+mezera,0); break;
         case Smer.OsaXPlus:
-          if( oblast.Right > Hranice.X) ZmenitPozici(Hranice.X-oblast.Right-Padding,0);break;
+          if( oblast.Right > Hranice.X) ZmenitPozici(Hranice.X-oblast.Right-mezera,0);break;
         case Smer.OsaYMinus:
-          if( oblast.Top < Hranice.Y) ZmenitPozici(0,Hranice.Y-oblast.Top+Padding);break;
+          if( oblast.Top < Hranice.Y) ZmenitPozici(0,Hranice.Y-oblast.Top+mezera);break;
         case Smer.OsaYPlus:
-          if( oblast.Bottom > Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Bottom - Padding); break;
+          if( oblast.Bottom > Hranice.Y) ZmenitPozici(0, Hranice.Y - oblast.Bottom - mezera); break;
       }
     }
     #endregion

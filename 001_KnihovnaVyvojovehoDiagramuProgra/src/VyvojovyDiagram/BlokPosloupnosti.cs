@@ -455,10 +455,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         private void initializeBlok(IBlok blok)
         {
             // ResKolize gets a list that holds only this sequence.
-            var Enumerable = new List<IBlok>();
-            Enumerable.Add(this);
+            var zasilatele = new List<IBlok>();
+            zasilatele.Add(this);
             aktualizaceHranice(blok);
-            ResKolize(Enumerable);
+            ResKolize(zasilatele);
         }
 
         private void umistiBlokNaKonec(IBlok blok)
@@ -516,7 +516,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
             if (bloky.Count == 0)
             {
-                Blok.KresliBlok(grfx, Pens.Green, null, (Blok)this);
+                Blok.KresliBlok(grfx, Pens.Green, null, this);
             }
         }
 

@@ -69,10 +69,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             }
             // Connectors are built before ResKolize, which lays the block out.
             VytvorSpoje();
-            List<IBlok> mialzazivat = new List<IBlok>();
-            mialzazivat.Add(this);
+            List<IBlok> zasilatele = new List<IBlok>();
+            zasilatele.Add(this);
             VariantaVertikalni = false;
-            ResKolize(mialzazivat);
+            ResKolize(zasilatele);
         }
 
         private Point zb1()
@@ -98,9 +98,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             blok.VyvojovyDiagram = VyvojovyDiagram;
             posloupnosti.Add(blok);
             hodnoty.Add(string.Empty);
-            List<IBlok> mialzazivat = new List<IBlok>();
-            mialzazivat.Add(this);
-            ResKolize(mialzazivat);
+            List<IBlok> zasilatele = new List<IBlok>();
+            zasilatele.Add(this);
+            ResKolize(zasilatele);
         }
 
         private void odeberZKonce()
@@ -267,40 +267,40 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             // The cast throws InvalidCastException for a sequence that is not a BlokPosloupnosti.
             int index = posloupnosti.IndexOf((BlokPosloupnosti)blok);
-            Blok push;
+            Blok aktBlok;
             if (index > 0)
             {
-                push = (Blok)posloupnosti[index];
+                aktBlok = (Blok)posloupnosti[index];
                 // In the vertical layout each sequence is bounded by the one above, one gap below
                 // its bottom.
-                push.Hranice = hraniceVariantaVertikalni(index - 1);
-                push.SmerHranice = Smer.NahoruDoleva;
+                aktBlok.Hranice = hraniceVariantaVertikalni(index - 1);
+                aktBlok.SmerHranice = Smer.NahoruDoleva;
             }
             else
             {
-                push = (Blok)blok;
-                push.Hranice = new Point(blokRozhodovani.Dolni.X, blokRozhodovani.Oblast.Bottom + ManazerSpojovani.ImpMezera);
-                push.SmerHranice = Smer.NahoruDoleva;
+                aktBlok = (Blok)blok;
+                aktBlok.Hranice = new Point(blokRozhodovani.Dolni.X, blokRozhodovani.Oblast.Bottom + ManazerSpojovani.ImpMezera);
+                aktBlok.SmerHranice = Smer.NahoruDoleva;
             }
         }
 
         private void aktualizaceHraniceVariantaHorizontalni(IBlok blok)
         {
             int index = posloupnosti.IndexOf((BlokPosloupnosti)blok);
-            Blok push;
+            Blok aktBlok;
             if (index == 0)
             {
-                push = (Blok)posloupnosti[index];
+                aktBlok = (Blok)posloupnosti[index];
                 // The first sequence is bounded by this block's left edge; each later one by the
                 // right edge of the previous, plus a gap.
-                push.Hranice = new Point(Oblast.Left, blokRozhodovani.Oblast.Bottom + ManazerSpojovani.ImpMezera);
-                push.SmerHranice = Smer.NahoruDoleva;
+                aktBlok.Hranice = new Point(Oblast.Left, blokRozhodovani.Oblast.Bottom + ManazerSpojovani.ImpMezera);
+                aktBlok.SmerHranice = Smer.NahoruDoleva;
             }
             else
             {
-                push = (Blok)posloupnosti[index];
-                push.Hranice = hraniceVariantaHorizontalni(index - 1);
-                push.SmerHranice = Smer.NahoruDoleva;
+                aktBlok = (Blok)posloupnosti[index];
+                aktBlok.Hranice = hraniceVariantaHorizontalni(index - 1);
+                aktBlok.SmerHranice = Smer.NahoruDoleva;
             }
         }
 
@@ -386,16 +386,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
                     form.ShowDialog();
                 }
             });
-            ToolStripButton vertikalni = new ToolStripButton();
-            vertikalni.Text = "Horizontalní vzhled";
-            vertikalni.Click += delegate(object sender, EventArgs e)
+            ToolStripButton horizontalni = new ToolStripButton();
+            horizontalni.Text = "Horizontalní vzhled";
+            horizontalni.Click += delegate(object sender, EventArgs e)
             {
                 VariantaVertikalni = false;
                 ResKolize(new List<IBlok>());
             };
             // The button shows checked while the horizontal layout is active.
-            vertikalni.Checked = !VariantaVertikalni;
-            menu.Items.Add(vertikalni);
+            horizontalni.Checked = !VariantaVertikalni;
+            menu.Items.Add(horizontalni);
         }
 
         /// <summary>
