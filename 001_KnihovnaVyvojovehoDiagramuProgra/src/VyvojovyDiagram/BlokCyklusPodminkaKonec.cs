@@ -141,7 +141,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
         protected override void VytvorSpoje()
         {
-            int mezera = ManazerSpojovani.ImpMezera;
             List<Point> body=new List<Point>();
             body.Add(zbR()); body.Add(zb0());body.Add(zb1());body.Add(zb2());body.Add(zbP1());
             prvni = ManazerSpojovani.Spoj(body);

@@ -181,7 +181,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         protected override void VytvorSpoje()
         {
-            int d = ManazerSpojovani.ImpMezera;
             prvni = ManazerSpojovani.Spoj(new Point[] { zbD(), zbP1() });
             List<Point> body = new List<Point>();
             body.Add(zbP2());

@@ -139,7 +139,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
 		private Point zb2()
         {
-			int d = ManazerSpojovani.ImpMezera;
 			return new Point(this.zb1().X, this.blokPripravy.Levy.Y);
         }
 
@@ -171,8 +170,6 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 		/// </summary>
 		protected override void VytvorSpoje()
         {
-			int d = ManazerSpojovani.ImpMezera;
-			
 			// The first line is kept so VlozBlok can tell an insert at the start of the sequence.
 			this.prvni = this.ManazerSpojovani.Spoj(new Point[] { this.zbD(), this.zbP1() });
 

@@ -175,14 +175,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
             /// </summary>
             private Point prvniVlozeny()
             {
-                int sirka = Konec.X - Pocatek.X;
                 int vyska = Konec.Y - Pocatek.Y;
                 return new Point(Pocatek.X, Pocatek.Y + (vyska / 2));
             }
 
             private Point druhyVlozeny()
             {
-                int sirka = Konec.X - Pocatek.X;
                 int vyska = Konec.Y - Pocatek.Y;
                 return new Point(Konec.X, Pocatek.Y + (vyska / 2));
             }

@@ -186,9 +186,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatVicenasobneVetveni()
         {
-            BlokVicenasobneVetveni b = null;
-            b = new BlokVicenasobneVetveni();
-            return b;
+            return new BlokVicenasobneVetveni();
         }
 
         /// <summary>
@@ -196,8 +194,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatStrukturovanyBlokVetveniUplne()
         {
-            BlokUplneVetveni b = new BlokUplneVetveni();
-            return b;
+            return new BlokUplneVetveni();
         }
 
         /// <summary>
@@ -205,8 +202,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatStrukturovanyBlokVetveniNeuplne()
         {
-            BlokNeuplneVetveni b = new BlokNeuplneVetveni();
-            return b;
+            return new BlokNeuplneVetveni();
         }
 
         /// <summary>
@@ -214,8 +210,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatStrukturovanyBlokCyklusPodminkaNaZacatku()
         {
-            BlokCyklusPodminkaZacatek b = new BlokCyklusPodminkaZacatek();
-            return b;
+            return new BlokCyklusPodminkaZacatek();
         }
 
         /// <summary>
@@ -223,8 +218,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatStrukturovanyBlokCyklusPodminkaNaKonci()
         {
-            BlokCyklusPodminkaKonec b = new BlokCyklusPodminkaKonec();
-            return b;
+            return new BlokCyklusPodminkaKonec();
         }
 
         /// <summary>
@@ -232,8 +226,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         /// </summary>
         private IBlok pridatStrukturovanyBlokCyklusZnamyPocetOpakovani()
         {
-            BlokCyklusZnamyPocetOpakovani b = new BlokCyklusZnamyPocetOpakovani();
-            return b;
+            return new BlokCyklusZnamyPocetOpakovani();
         }
 
         /// <summary>
