@@ -45,12 +45,12 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// </summary>
         private void uvolniProstor(int p)
         {
-            for (int steh = 0; steh < pole.GetLength(0); steh++)
+            for (int sloupec = 0; sloupec < pole.GetLength(0); sloupec++)
             {
                 for (int i = 0; i < pole.GetLength(1); i++)
                 {
-                    if (pole[steh, i] == p)
-                        pole[steh, i] = 0;
+                    if (pole[sloupec, i] == p)
+                        pole[sloupec, i] = 0;
                 }
             }
         }
@@ -64,17 +64,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // For Svisle the widths of the rows add up and the tallest row sets the height; for
             // Vodorovne it is the other way round.
             Rectangle objem, obsazena = new Rectangle();
-            for (int steh = 0; steh < symboly.GetLength(0); steh++)
+            for (int i = 0; i < symboly.GetLength(0); i++)
             {
                 switch (rozlozeni)
                 {
                     case Rozlozeni.Svisle:
-                        objem = VypocitejObsazenyProstor(symboly[steh], Rozlozeni.Vodorovne);
+                        objem = VypocitejObsazenyProstor(symboly[i], Rozlozeni.Vodorovne);
                         obsazena.Width += objem.Width;
                         obsazena.Height = Math.Max(obsazena.Height, objem.Height);
                         break;
                     case Rozlozeni.Vodorovne:
-                        objem = VypocitejObsazenyProstor(symboly[steh], Rozlozeni.Svisle);
+                        objem = VypocitejObsazenyProstor(symboly[i], Rozlozeni.Svisle);
                         obsazena.Height += objem.Height;
                         obsazena.Width = Math.Max(obsazena.Width, objem.Width);
                         break;
@@ -113,17 +113,15 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 case Rozlozeni.Svisle:
                     foreach (Size oblast in oblasti)
                     {
-                        Size s = oblast;
-                        size.Height += s.Height + mezera;
-                        size.Width = Math.Max(size.Width, s.Width);
+                        size.Height += oblast.Height + mezera;
+                        size.Width = Math.Max(size.Width, oblast.Width);
                     }
                     break;
                 case Rozlozeni.Vodorovne:
                     foreach (Size oblast in oblasti)
                     {
-                        Size s = oblast;
-                        size.Width += s.Width + mezera;
-                        size.Height = Math.Max(size.Height, s.Height);
+                        size.Width += oblast.Width + mezera;
+                        size.Height = Math.Max(size.Height, oblast.Height);
                     }
                     break;
                 default:
@@ -143,15 +141,13 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 case Rozlozeni.Svisle:
                     foreach (IEnumerable<Size> radek in oblasti)
                     {
-                        IEnumerable<Size> r = radek;
-                        sizes.Add(VypocitejObsazenyProstor(r, Rozlozeni.Vodorovne, mezera));
+                        sizes.Add(VypocitejObsazenyProstor(radek, Rozlozeni.Vodorovne, mezera));
                     }
                     break;
                 case Rozlozeni.Vodorovne:
                     foreach (IEnumerable<Size> sloupec in oblasti)
                     {
-                        IEnumerable<Size> s = sloupec;
-                        sizes.Add(VypocitejObsazenyProstor(s, Rozlozeni.Svisle, mezera));
+                        sizes.Add(VypocitejObsazenyProstor(sloupec, Rozlozeni.Svisle, mezera));
                     }
                     break;
                 default:
@@ -170,11 +166,10 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             int leftMin = int.MaxValue, rightMax = int.MinValue, topMin = int.MaxValue, botMax = int.MinValue;
             foreach (Rectangle oblast in oblasti)
             {
-                Rectangle o = oblast;
-                if (o.Left < leftMin) leftMin = o.Left;
-                if (o.Right > rightMax) rightMax = o.Right;
-                if (o.Top < topMin) topMin = o.Top;
-                if (o.Bottom > botMax) botMax = o.Bottom;
+                if (oblast.Left < leftMin) leftMin = oblast.Left;
+                if (oblast.Right > rightMax) rightMax = oblast.Right;
+                if (oblast.Top < topMin) topMin = oblast.Top;
+                if (oblast.Bottom > botMax) botMax = oblast.Bottom;
             }            
             return new Rectangle(leftMin, topMin, rightMax - leftMin, botMax - topMin);
         }
@@ -193,19 +188,17 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 case Rozlozeni.Svisle:
                     foreach (Rectangle oblast in oblasti)
                     {
-                        Rectangle o = oblast;
                         // Each area adds ProstorMeziSymboly plus the extra gap, so a trailing gap
                         // follows the last area too.
-                        ohraniceni.Height += o.Height + ManazerProstoru.ProstorMeziSymboly + mezera;
-                        ohraniceni.Width = Math.Max(ohraniceni.Width, o.Width);
+                        ohraniceni.Height += oblast.Height + ManazerProstoru.ProstorMeziSymboly + mezera;
+                        ohraniceni.Width = Math.Max(ohraniceni.Width, oblast.Width);
                     }
                     break;
                 case Rozlozeni.Vodorovne:
                     foreach (Rectangle oblast in oblasti)
                     {
-                        Rectangle o = oblast;
-                        ohraniceni.Width += o.Width + ManazerProstoru.ProstorMeziSymboly + mezera;
-                        ohraniceni.Height = Math.Max(ohraniceni.Height, o.Height);
+                        ohraniceni.Width += oblast.Width + ManazerProstoru.ProstorMeziSymboly + mezera;
+                        ohraniceni.Height = Math.Max(ohraniceni.Height, oblast.Height);
                     }
                     break;
                 default:
@@ -241,8 +234,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 case Rozlozeni.Svisle:
                     foreach (ISymbol sym in symboly)
                     {
-                        ISymbol s = sym;
-                        Rectangle o = s.Oblast;
+                        Rectangle o = sym.Oblast;
                         // Every symbol adds ProstorMeziSymboly, so a gap also follows the last
                         // one.
                         ohraniceni.Height += o.Height + ManazerProstoru.ProstorMeziSymboly;
@@ -252,8 +244,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
                 case Rozlozeni.Vodorovne:
                     foreach (ISymbol sym in symboly)
                     {
-                        ISymbol s = sym;
-                        Rectangle o = s.Oblast;
+                        Rectangle o = sym.Oblast;
                         ohraniceni.Width += o.Width + ManazerProstoru.ProstorMeziSymboly;
                         ohraniceni.Height = Math.Max(ohraniceni.Height, o.Height);
                     }
