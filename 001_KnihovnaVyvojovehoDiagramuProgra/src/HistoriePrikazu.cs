@@ -58,9 +58,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             else
             {
                 // The command is moved to the redo stack before Vratit runs.
-                IPrikazHistorie tmp = zasobnikZpet.Pop();
-                zasobnikVpred.Push(tmp);                
-                tmp.Vratit();                
+                IPrikazHistorie prikaz = zasobnikZpet.Pop();
+                zasobnikVpred.Push(prikaz);                
+                prikaz.Vratit();                
                 if (HistorieZpet != null) HistorieZpet(this, new HistorieZpetEventArgs(this));
             }
         }
@@ -70,9 +70,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             if (zasobnikVpred.Count == 0) throw new Exception();
             else
             {
-                IPrikazHistorie tmp = zasobnikVpred.Pop();
-                zasobnikZpet.Push(tmp);
-                tmp.Opakovat();                
+                IPrikazHistorie prikaz = zasobnikVpred.Pop();
+                zasobnikZpet.Push(prikaz);
+                prikaz.Opakovat();                
                 if (HistorieVpred != null) HistorieVpred(this, new HistorieVpredEventArgs(this));
             }
         }
@@ -123,20 +123,20 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             }
         }
         #endregion IHistorie
-        private void sjednotitPoslednich(int x)
+        private void sjednotitPoslednich(int pocet)
         {
-            if(zasobnikZpet.Count < x) throw new Exception();
-            SlozenyPrikaz tmp = new SlozenyPrikaz();
+            if(zasobnikZpet.Count < pocet) throw new Exception();
+            SlozenyPrikaz slozenyPrikaz = new SlozenyPrikaz();
 
-            foreach (IPrikazHistorie prikaz in zasobnikZpet.Take(x).Reverse().ToArray())
+            foreach (IPrikazHistorie prikaz in zasobnikZpet.Take(pocet).Reverse().ToArray())
             {
-                // The newest x are popped and added oldest first, so undo runs newest first and redo
-                // in the original order.
+                // The newest pocet are popped and added oldest first, so undo runs newest first and
+                // redo in the original order.
                 zasobnikZpet.Pop();
-                tmp.Pridat(prikaz);
+                slozenyPrikaz.Pridat(prikaz);
             }
             // Goes through Pridat, so redo is cleared and the added event is raised.
-            Pridat(tmp);
+            Pridat(slozenyPrikaz);
         }
 
         protected virtual void OnPolozkaHistoriePridana(PolozkaHistoriePridanaEventArgs e)
