@@ -9,7 +9,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         /// caller that draws with it.
         /// </summary>
         public static Pen OutlinePen = new Pen(Color.Black, 30);
-        public static Pen OutlinePen2 = Pens.Black;
+        public static Pen OutlinePenPlocha = Pens.Black;
         public static Color ZvyraznovaciBarvaSpoje = Color.LightGreen;
         public static Color ZvyraznovaciBarvaBloku = Color.DarkGreen;
         public static byte SirkaZvyraznovaciCary = 5;

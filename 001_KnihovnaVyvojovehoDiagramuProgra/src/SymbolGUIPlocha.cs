@@ -441,7 +441,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
 		public override bool JeBodNaObrysu(Point point)
 		{
-			return gpWrapper.Kresba.IsOutlineVisible(point, SpolecneObjekty.OutlinePen2);
+			return gpWrapper.Kresba.IsOutlineVisible(point, SpolecneObjekty.OutlinePenPlocha);
 		}
 
 		public string Text

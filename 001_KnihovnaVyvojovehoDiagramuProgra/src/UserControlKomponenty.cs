@@ -20,24 +20,24 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             TabPage tabPageOstatni = new TabPage("Ostatní");
             tabPageOstatni.Name = "TabPageOstatni";
-            TabPage strPageStruktury = new TabPage("Struktury");
-            strPageStruktury.Name = "TabPageStruktury";
+            TabPage tabPageStruktury = new TabPage("Struktury");
+            tabPageStruktury.Name = "TabPageStruktury";
 
             tabControlSymboly.TabPages.Add(tabPageOstatni);
-            tabControlSymboly.TabPages.Add(strPageStruktury);
+            tabControlSymboly.TabPages.Add(tabPageStruktury);
 
             ListView listViewOstatni = new ListView();
-            ListView listViewStrukruty = new ListView();
+            ListView listViewStruktury = new ListView();
 
             naplnData(listViewOstatni);
             naplnZpracovani(listViewOstatni);
             naplnZvlastni(listViewOstatni);
             
-            naplnStruktury(listViewStrukruty);
+            naplnStruktury(listViewStruktury);
 
             // Structures are added before the other symbols; the comment marks this order as
             // important.
-            listy.Add(listViewStrukruty); //důležité pořadí!!!
+            listy.Add(listViewStruktury); //důležité pořadí!!!
             listy.Add(listViewOstatni);
 
             
@@ -45,7 +45,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             {
                 // Structure blocks use large icons from their own image list, while the other
                 // symbols use small icons.
-                if (lv == listViewStrukruty)
+                if (lv == listViewStruktury)
                 {
                     lv.LargeImageList = blokyImageList;
                     lv.View = View.LargeIcon;
@@ -62,7 +62,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
 
             // These lookups by key must match the Name values set above on the tab pages.
             tabControlSymboly.TabPages["tabPageOstatni"].Controls.Add(listViewOstatni);
-            tabControlSymboly.TabPages["tabPageStruktury"].Controls.Add(listViewStrukruty);
+            tabControlSymboly.TabPages["tabPageStruktury"].Controls.Add(listViewStruktury);
         }
 
         void item_ItemDrag(object sender, ItemDragEventArgs e)
