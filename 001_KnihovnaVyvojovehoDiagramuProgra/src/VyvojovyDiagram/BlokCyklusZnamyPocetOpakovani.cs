@@ -90,9 +90,8 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 		/// </summary>
 		private Point vystup()
         {
-            Point zb = new Point(this.Vstup.X,
+            return new Point(this.Vstup.X,
                 this.posloupnost.Vystup.Y + 2 * ManazerSpojovani.ImpMezera);
-            return zb;
         }
 
 		private Point zbD()

@@ -103,8 +103,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         Point hraniceP()
         {
             // Corner used as the sequence boundary: right and bottom edges of the decision symbol.
-            Point hranice = new Point(blokRozhodovani.Oblast.Right, blokRozhodovani.Oblast.Bottom);
-            return hranice;
+            return new Point(blokRozhodovani.Oblast.Right, blokRozhodovani.Oblast.Bottom);
         }
 
         /// <summary>
@@ -159,8 +158,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         {
             // Output lies under the decision's input, one gap below the sequence's bottom, so it
             // moves as the sequence grows.
-            Point elementVystup = new Point(Vstup.X, posloupnost.Vystup.Y + ManazerSpojovani.ImpMezera);
-            return elementVystup;
+            return new Point(Vstup.X, posloupnost.Vystup.Y + ManazerSpojovani.ImpMezera);
         }
 
         public override IBlokKodu Zpracuj(IPrevadeni prevodnik) 
