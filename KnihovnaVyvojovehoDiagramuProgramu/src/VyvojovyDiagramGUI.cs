@@ -114,7 +114,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
         {
             // The diagram size always follows the size of the program block's area, not its
             // position.
-            RozmerDiagramu = sender.Oblast.Size; ;
+            RozmerDiagramu = sender.Oblast.Size;
         }
 
         private void zmenaBlokuProgramu(object sender, EventArgs e)
@@ -207,11 +207,9 @@ namespace KnihovnaVyvojovehoDiagramuProgramu
             // ZmenaPoctuVybranych event fires once per symbol that actually changes.
             foreach (var pom in this.OfType<ISymbol>())
             {
-                var x = pom;
-                var y = x.Oblast;
-                if (y.IntersectsWith(Vyber.PohyblivyRectangle))
-                    pomList.Add((IKomponenta)x);
-                else if (JeAktivni(x)) OdeberAktivni(x);
+                if (pom.Oblast.IntersectsWith(Vyber.PohyblivyRectangle))
+                    pomList.Add(pom);
+                else if (JeAktivni(pom)) OdeberAktivni(pom);
             }
 
             foreach (var pom in pomList)

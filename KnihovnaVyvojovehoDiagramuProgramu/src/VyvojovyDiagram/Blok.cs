@@ -489,18 +489,16 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
 
         // The change is applied only if at least one edge actually differs from the current area,
         // so a click without dragging changes nothing.
-        bool b = test(pom,Oblast);
-
-        if(b)
+        if(lisiSe(pom,Oblast))
         {
           ZmenitVelikost(m.AktualniBod,dx,dy);
 
           // The parent resolves collisions among its children, starting the sender list with this
           // block.
           if(RodicovskyBlok != null) {
-            List<IBlok> l = new List<IBlok>();
-            l.Add((IBlok)this);
-            RodicovskyBlok.ResKolize(l);
+            List<IBlok> zasilatele = new List<IBlok>();
+            zasilatele.Add(this);
+            RodicovskyBlok.ResKolize(zasilatele);
           }
         }
       }
@@ -509,16 +507,14 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
         Rectangle pom = Oblast;
         pom.Offset(dx,dy);
 
-        bool b = test(pom,Oblast);
-
-        if(b)
+        if(lisiSe(pom,Oblast))
         {
           ZmenitPozici(dx,dy);
 
           if(RodicovskyBlok != null) {
-            List<IBlok> l = new List<IBlok>();
-            l.Add((IBlok)this);
-            RodicovskyBlok.ResKolize(l);
+            List<IBlok> zasilatele = new List<IBlok>();
+            zasilatele.Add(this);
+            RodicovskyBlok.ResKolize(zasilatele);
           }
         }
       }
@@ -534,7 +530,7 @@ namespace KnihovnaVyvojovehoDiagramuProgramu.VyvojovyDiagram
       spoje = null;
     }
 
-    private bool test(Rectangle oblast1,Rectangle oblast2)
+    private bool lisiSe(Rectangle oblast1,Rectangle oblast2)
     {
       if(oblast1.Left != oblast2.Left || oblast1.Right != oblast2.Right)
         return true;
