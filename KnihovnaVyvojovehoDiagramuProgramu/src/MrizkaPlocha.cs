@@ -1,8 +1,6 @@
 using System;
-using System.Runtime.Serialization; 
 using System.Drawing;
 using KnihovnaVyvojovehoDiagramuProgramu.Rozhrani;
-using KnihovnaVyvojovehoDiagramuProgramu.Udalosti;
 
 namespace KnihovnaVyvojovehoDiagramuProgramu
 {
